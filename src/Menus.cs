@@ -189,6 +189,11 @@ public partial class Menus : MonoBehaviour
             {
                 self = self_;
             }
+
+            public override bool MoveNext()
+            {
+                return false;
+            }
         }
 
         public VisualsGenerator(Menus self_)
@@ -821,6 +826,314 @@ public partial class Menus : MonoBehaviour
         public override IEnumerator<object> GetEnumerator()
         {
             return new gl(afa);
+        }
+    }
+    public static Menus Menu;
+
+    //Unity's life cycle
+    public virtual void Awake()
+    {
+        Menu = this;
+    }
+
+    public virtual void Start()
+    {
+        InitializeLoading();
+        InitializePopup();
+        InitializeFade();
+        InitializeAudio();
+        InitializeIAP();
+        InitializePush();
+        if (IsVR) VRSetup();
+        StartCoroutine(new ec(this).GetEnumerator());
+        StartCoroutine(AdCache());
+        StartCoroutine(ServerTime(false));
+    }
+
+    public virtual void Update()
+    {
+        CheckButtons();
+    }
+
+    public virtual void OnApplicationPause(bool Paused)
+    {
+        StartCoroutine(ServerTime(Paused));
+    }
+
+    //The generators' starters
+    public virtual IEnumerator AdCache()
+    {
+        return new AdCacheGenerator(this).GetEnumerator();
+    }
+
+    public virtual IEnumerator LeaderboardLoad()
+    {
+        return new LeaderboardLoadGenerator(this).GetEnumerator();
+    }
+
+    public virtual IEnumerator ClaimPrize()
+    {
+        return new ClaimPrizeGenerator(this).GetEnumerator();
+    }
+
+    public virtual IEnumerator ServerTime(bool Paused)
+    {
+        return new ServerTimeGenerator(Paused, this).GetEnumerator();
+    }
+
+    public virtual IEnumerator FindMatch(int Mode)
+    {
+        return new FindMatchGenerator(Mode, this).GetEnumerator();
+    }
+
+    public virtual IEnumerator ReportMatch()
+    {
+        return new ReportMatchGenerator(this).GetEnumerator();
+    }
+
+    public virtual IEnumerator RematchWait()
+    {
+        return new RematchWaitGenerator(this).GetEnumerator();
+    }
+
+    public virtual IEnumerator RematchRequestedByOpponent(string Message)
+    {
+        return new RematchRequestGenerator(Message, this).GetEnumerator();
+    }
+
+    //The game's server: the answer split at commas, or the error
+    public virtual IEnumerator CallScript(string Path, Action<string[]> OnData, Action<string> OnFail)
+    {
+        WWW Request = new WWW("http://games.example/System/" + Path);
+        yield return Request;
+        if (string.IsNullOrEmpty(Request.error))
+            OnData(Request.text.Split(','));
+        else
+            OnFail(Request.error);
+    }
+
+    public virtual void RequestFailed(string Error)
+    {
+        Debug.Log(Error);
+        Hid("Loading");
+        Popup(Loc.L("Error"), Loc.L("TryLater"));
+    }
+
+    //Server time
+    public static bool SyncServerTime = true;
+    public static bool ServerTimeSynced;
+    public static DateTime DefaultDate = new DateTime(2000, 1, 1);
+    public static long ServerSeconds;
+    public static DateTime ServerSecondsReceived;
+    public DateTime LastPauseTime = DefaultDate;
+    public int SupplementalServerSeconds = -1;
+
+    public virtual void StoreServerTime(long Seconds)
+    {
+        ServerSeconds = Seconds;
+        ServerSecondsReceived = DateTime.Now;
+        ServerTimeSynced = true;
+        SupplementalServerSeconds = 0;
+    }
+
+    //Now, in the server's seconds (this device's clock until synced)
+    public static long ServerNow
+    {
+        get
+        {
+            if (!ServerTimeSynced) return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            return ServerSeconds + (long) DateTime.Now.Subtract(ServerSecondsReceived).TotalSeconds;
+        }
+    }
+
+    //Prize
+    public static bool FirstPrize;
+    public static int PrizeWaitSeconds = 86400;
+
+    public static long TimeUntilNextPrize
+    {
+        get
+        {
+            if (!Saver.GetBoolean("ClaimedPrizeBefore")) return 0;
+            return Math.Max(0, long.Parse("0" + Saver.GetString("LastPrizeClaim")) + PrizeWaitSeconds - ServerNow);
+        }
+    }
+
+    public virtual void DataLoaded(string[] Data)
+    {
+        Hid("Loading");
+        if (Data[0] == "1")
+        {
+            Saver.Set("LastPrizeClaim", ServerNow.ToString());
+            Saver.Save();
+            SendMessage("PrizeClaimed", SendMessageOptions.DontRequireReceiver);
+            Popup(Loc.L("PrizeHead"), Loc.L("PrizeBody"));
+        }
+        else
+            Popup(Loc.L("Error"), Loc.L("PrizeDenied"));
+    }
+
+    //Leaderboards
+    public static int CurrentBoard;
+    public dynamic BoardsTitle;
+    public dynamic BoardsError;
+    public dynamic BoardsLeftNum;
+    public dynamic BoardsLeftName;
+    public dynamic BoardsLeftScore;
+    public dynamic BoardsRightNum;
+    public dynamic BoardsRightName;
+    public dynamic BoardsRightScore;
+
+    public virtual void GetScores(int Board, Action<string[]> OnData, Action<string> OnFail)
+    {
+        StartCoroutine(CallScript(App.SystemName + "/GetScores.php?board=" + Board + "&tag=" + Settings.DeviceID, OnData, OnFail));
+    }
+
+    //Rank, name and score a player: the first half in the left column, the rest in the right
+    public virtual void LeaderboardsGotScores(string[] Data)
+    {
+        Hid("Loading");
+        var Players = Data.Length / 3;
+        for (var i = 0; i < Players; i++)
+            if (i < (Players + 1) / 2)
+            {
+                BoardsLeftNum.text += Data[i * 3] + ".\n";
+                BoardsLeftName.text += WWW.UnEscapeURL(Data[i * 3 + 1]) + "\n";
+                BoardsLeftScore.text += Data[i * 3 + 2] + "\n";
+            }
+            else
+            {
+                BoardsRightNum.text += Data[i * 3] + ".\n";
+                BoardsRightName.text += WWW.UnEscapeURL(Data[i * 3 + 1]) + "\n";
+                BoardsRightScore.text += Data[i * 3 + 2] + "\n";
+            }
+    }
+
+    public virtual void LeaderboardsScoresFailed(string Error)
+    {
+        Debug.Log(Error);
+        Hid("Loading");
+        BoardsError.gameObject.SetActive(true);
+    }
+
+    public virtual void LeaderboardsWasPressed(string Name)
+    {
+        if (Name == "LeaderboardsNext")
+            CurrentBoard = (CurrentBoard + 1) % App.Leaderboards.Count;
+        else
+            if (Name == "LeaderboardsPrevious")
+                CurrentBoard = (CurrentBoard + App.Leaderboards.Count - 1) % App.Leaderboards.Count;
+            else
+                Sho("Boards");
+        StartCoroutine(LeaderboardLoad());
+    }
+
+    //Matches
+    public static int NextMode;
+    public static bool IsFriendMatch;
+    public static UnityScript.Lang.Array RematchData = new UnityScript.Lang.Array();
+    public static int Advantage;
+    public static int GameMode;
+    public static string PlayerName = string.Empty;
+    public static string MatchPrefix = string.Empty;
+    public static string MatchAction = string.Empty;
+    public static int RandomSeed;
+    public static int OpponentDatabaseID;
+    public static string OpponentName = string.Empty;
+    public static string OpponentMatchAction = string.Empty;
+    public static bool IsSim;
+    public static int RematchResponse;
+    public static bool WaitingForRematch;
+    public int MinActionForReporting = 10;
+    public UnityEngine.UI.Text GameOverSpeech;
+
+    public static void GenerateRandom()
+    {
+        RandomSeed = Random.Range(1, int.MaxValue);
+    }
+
+    public virtual int Level()
+    {
+        return Math.Max(1, Saver.GetInt("Level"));
+    }
+
+    public virtual void MatchPrefixGenerate()
+    {
+        MatchPrefix = Mathf.Abs(GameMode) + "-" + RandomSeed;
+    }
+
+    //A match record from the server: DatabaseID|GameMode|RandomSeed|PlayerName|MatchPrefix|MatchAction
+    public virtual void ReadMatch(string Record)
+    {
+        string[] Fields = Record.Split('|');
+        OpponentDatabaseID = int.Parse(Fields[0]);
+        GameMode = int.Parse(Fields[1]);
+        RandomSeed = int.Parse(Fields[2]);
+        OpponentName = WWW.UnEscapeURL(Fields[3]);
+        OpponentMatchAction = Fields[5];
+        IsSim = true;
+    }
+
+    public virtual void StartMatch(string Record)
+    {
+        ReadMatch(Record);
+        SendMessage("MatchStarted", SendMessageOptions.DontRequireReceiver);
+    }
+
+    public virtual void RematchStart(string Record)
+    {
+        ReadMatch(Record);
+        SendMessage("RematchStarted", SendMessageOptions.DontRequireReceiver);
+    }
+
+    public virtual void RematchWasPressed(string Name)
+    {
+        if (Name == "GameOverRematch")
+            WaitingForRematch = true;
+        else
+            RematchResponse = 2;
+    }
+
+    internal sealed partial class ec
+    {
+        internal Menus ze;
+
+        public ec(Menus self_)
+        {
+            ze = self_;
+        }
+
+        public override IEnumerator<object> GetEnumerator()
+        {
+            return new ed(ze);
+        }
+
+        internal sealed partial class ed
+        {
+            internal int yx;
+            internal int yy;
+            internal List<GameObject> yz;
+            internal int za;
+            internal GameObject zb;
+            internal float zc;
+            internal float zd;
+            internal Menus ze;
+
+            public ed(Menus self_)
+            {
+                ze = self_;
+            }
+        }
+    }
+
+    internal sealed partial class gk
+    {
+        internal sealed partial class gl
+        {
+            public override bool MoveNext()
+            {
+                return false;
+            }
         }
     }
 }

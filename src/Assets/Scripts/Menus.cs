@@ -777,4 +777,135 @@ public partial class Menus : MonoBehaviour
 
         return 0;
     }
+    //Set by the scene
+    public GameObject[] Buttons = new GameObject[0];
+    public Vector2[] ButtonsTouchZones = new Vector2[0];
+    public GameObject[] Scrolls = new GameObject[0];
+    public float[] ScrollsLimitArray = new float[0];
+    public bool[] ScrollsDirection = new bool[0];
+    public AudioClip TapSound;
+    public float TapVolume = 1;
+    public bool IsTutorial;
+    public string TutorialAllow = string.Empty;
+    public bool IsPublishingProject;
+    public bool PublishingCaptureBackButton;
+    public GameObject CustomKeyboard;
+    public static bool IsVR;
+
+    //Touch state
+    public CustomTouch[] Touches = new CustomTouch[0];
+    public CustomTouch[] TouchesAll = new CustomTouch[0];
+    public int TouchCountLastFrame;
+    public TouchObject[] ActiveButtonsLastFrame;
+    public int TouchOnMenuButton = -1;
+    public bool MouseTouched;
+    public Vector2 MousePositionLastFrame;
+    public bool ReleasedTheButton;
+    public GameObject HighlightedButton;
+    public Color HighlightedButtonOriginalColor;
+    public bool HighlightedButtonOriginalEnabled;
+    public GameObject HighlightedText;
+    public Color HighlightedTextOriginalColor;
+    public GameObject ActiveScroll;
+    public float ActiveScrollLimit;
+    public bool CurrentScrollHorizontal;
+    public float Inertia;
+    public List<GameObject> RecentlyHighlighted = new List<GameObject>();
+    public TouchScreenKeyboard Keyboard;
+    public bool KeyboardRestrictTouch;
+    public bool IsFadingOut;
+    public bool MuteSounds;
+    public AudioSource EffectsSource;
+    public float SliderChangedValue;
+    public static string SelectedButton = string.Empty;
+    public static int TutorialState;
+
+    //Gamepad state
+    public static bool IsController;
+    public GameObject ChosenButton;
+    public float CurrentX;
+    public float CurrentY;
+    public bool ShiftedX;
+    public bool ShiftedY;
+    public bool TriggerLeftReleased;
+    public bool TriggerRightReleased;
+    public GameObject ControllerHighlightedButton;
+    public Color ControllerHighlightedButtonOriginalColor;
+
+    //Take a touch that the menus used out of the touches the game reads
+    public virtual void RemoveTouch(CustomTouch Touch)
+    {
+        List<CustomTouch> Kept = new List<CustomTouch>(Touches);
+        Kept.Remove(Touch);
+        Touches = Kept.ToArray();
+    }
+    //The on-screen keyboard types the player's name
+    public virtual void KeyboardWasPressed(string Name)
+    {
+        string Key = Name.Substring("Keyboard".Length);
+        if (Key == "Delete")
+        {
+            if (PlayerName.Length > 0)
+                PlayerName = PlayerName.Substring(0, PlayerName.Length - 1);
+        }
+        else
+            if (Key == "Done")
+            {
+                CustomKeyboard.SetActive(false);
+                Saver.Set("PlayerName", PlayerName);
+                Saver.Save();
+            }
+            else
+                PlayerName = PlayerName + Key;
+    }
+
+    public virtual void LoginWasPressed(string Name)
+    {
+        Social.localUser.Authenticate(LoginDone);
+    }
+
+    public virtual void LoginDone(bool Success)
+    {
+        if (!Success)
+            Popup(Loc.L("Error"), Loc.L("LoginFailed"));
+        else
+            if (PlayerName == string.Empty)
+                PlayerName = Social.localUser.userName;
+    }
+
+    public virtual void GoogleGameServicesWasPressed(string Name)
+    {
+        if (Name == "GoogleGameServicesLeaderboards")
+            Social.ShowLeaderboardUI();
+        else
+            if (Name == "GoogleGameServicesAchievements")
+                Social.ShowAchievementsUI();
+            else
+                LoginWasPressed(Name);
+    }
+
+    //A match against a friend: that opponent's recorded match from the server
+    public virtual void FriendsWasPressed(string Name)
+    {
+        IsFriendMatch = true;
+        OpponentDatabaseID = int.Parse(Name.Substring("Friend".Length));
+        StartCoroutine(FriendMatch());
+    }
+
+    public virtual IEnumerator FriendMatch()
+    {
+        WWWForm Form = new WWWForm();
+        Form.AddField("SystemName", App.MultiplayerName);
+        Form.AddField("DeviceID", Settings.DeviceID);
+        Form.AddField("GameMode", NextMode.ToString());
+        Form.AddField("OpponentDatabaseID", OpponentDatabaseID);
+        LoadingExit(Loc.L("Finding match"));
+        WWW Request = new WWW("http://games.example/System/" + App.SystemName + "/GameRetrieve.php", Form);
+        yield return Request;
+        Hid("Loading");
+        if (string.IsNullOrEmpty(Request.error) && Request.text != string.Empty)
+            StartMatch(System.Text.RegularExpressions.Regex.Split(Request.text, ",,,,,,,,")[0]);
+        else
+            Popup(Loc.L("MatchmakingFailed"), Loc.L("TryLater"));
+    }
 }

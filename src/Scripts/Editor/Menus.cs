@@ -358,4 +358,154 @@ public virtual void Popup(string TheText, System.Action Callback, float Delay){
 public virtual void Popup(string TheHead, string TheText, float Delay){
 	Popup (TheHead, TheText, () => {}, Delay);
 }
+//The scene's menus
+public GameObject GUI;
+public static GameObject NewUI;
+
+//Loading overlay
+public GameObject LoadingMenu;
+public Animation LoadingAnimation;
+public UnityEngine.UI.Text LoadingTextUI;
+public UnityEngine.UI.Text LoadingMatchTextUI;
+public UnityEngine.UI.Button LoadingButton;
+public UnityEngine.UI.Image LoadingImage;
+public GUITexture LoadingWheel;
+public GUIText LoadingText;
+public GUIText LoadingMatchText;
+public GameObject LoadingExitButton;
+public GameObject LoadingDarkButton;
+
+//Popups
+public GameObject PopupMenu;
+public Animation PopupAnimation;
+public UnityEngine.UI.Button PopupButton1;
+public UnityEngine.UI.Button PopupButton2;
+public UnityEngine.UI.Text PopupButton1Text;
+public UnityEngine.UI.Text PopupButton2Text;
+public UnityEngine.UI.Button PopupExitButton;
+public UnityEngine.UI.Image PopupButtonIcon;
+public UnityEngine.UI.Text PopupUIText;
+public UnityEngine.UI.Text PopupUIHeadText;
+public GUITexture PopupImage;
+public GUIText PopupHeadText;
+public GUIText PopupText;
+public GUIText Popup1Text;
+public GUIText PopupTwo1Text;
+public GUIText PopupTwo2Text;
+public GameObject PopupShareHolder;
+public int PopupBreakLength = 30;
+
+//VR: set by the scene
+public GameObject OVRCameraController;
+public Transform OVRCameraLeft;
+public Transform OVRCameraRight;
+public GameObject GUI3D;
+public GameObject GUICamera;
+public GameObject VRDot;
+public GameObject VRCrosshairParent;
+public GameObject VRCrosshairH1;
+public GameObject VRCrosshairH2;
+public GameObject VRCrosshairV1;
+public GameObject VRCrosshairV2;
+public Texture VRCrosshairH;
+public Texture VRCrosshairV;
+public GameObject VRPointFont1;
+public GameObject VRPointFont2;
+public GameObject VRPointFontShadow1;
+public GameObject VRPointFontShadow2;
+public Vector3 VRPointFontPosition1;
+public Vector3 VRPointFontPosition2;
+public Transform VRGunsReloadShoot;
+public Transform VRGunsReloadLookDown;
+public float VRMenuDistance = 1;
+public bool UseVRDot = true;
+public bool GunsModulePresent;
+public bool VRGamepadAiming;
+public GUITexture GunsCrosshairH1;
+
+//VR: the menu mirrored in 3D
+public Quaternion CrosshairRotationLastFrame = Quaternion.identity;
+public GameObject LitButton;
+public GUITexture[] GUITextures = new GUITexture[0];
+public GameObject[] GUITextureParents = new GameObject[0];
+public GameObject[] GUITextures3D = new GameObject[0];
+public GUIText[] GUITexts = new GUIText[0];
+public GameObject[] GUITextParents = new GameObject[0];
+public GameObject[] GUITexts3D = new GameObject[0];
+public TextMesh[] GUITextsMeshes3D = new TextMesh[0];
+
+//A twin in front of the VR camera for each GUI texture and text: a quad that the gaze hits, or a text mesh
+public virtual void VRSetup (){
+	GUITextures=System.Array.ConvertAll(GUI.GetComponentsInChildren(typeof(GUITexture),true),Each=>(GUITexture)Each);
+	GUITextureParents=new GameObject[GUITextures.Length];
+	GUITextures3D=new GameObject[GUITextures.Length];
+	for (var Counter=0;Counter<GUITextures.Length;Counter++){
+		GUITextureParents[Counter]=GUITextures[Counter].transform.parent.gameObject;
+		GUITextures3D[Counter]=new GameObject(GUITextures[Counter].name+"3D");
+		GUITextures3D[Counter].AddComponent(typeof(Renderer));
+		GUITextures3D[Counter].AddComponent(typeof(Collider));
+		GUITextures3D[Counter].layer=7;
+		GUITextures3D[Counter].transform.parent=GUI3D.transform;
+	}
+	GUITexts=System.Array.ConvertAll(GUI.GetComponentsInChildren(typeof(GUIText),true),Each=>(GUIText)Each);
+	GUITextParents=new GameObject[GUITexts.Length];
+	GUITexts3D=new GameObject[GUITexts.Length];
+	GUITextsMeshes3D=new TextMesh[GUITexts.Length];
+	for (var Counter=0;Counter<GUITexts.Length;Counter++){
+		GUITextParents[Counter]=GUITexts[Counter].transform.parent.gameObject;
+		GUITexts3D[Counter]=new GameObject(GUITexts[Counter].name+"3D");
+		GUITextsMeshes3D[Counter]=(TextMesh)GUITexts3D[Counter].AddComponent(typeof(TextMesh));
+		GUITexts3D[Counter].AddComponent(typeof(Renderer));
+		GUITexts3D[Counter].transform.parent=GUI3D.transform;
+	}
+}
+
+//The menu object of that name, at any depth
+public virtual Transform Get(string Name){
+	return Get(NewUI!=null ? NewUI.transform : GUI.transform, Name);
+}
+public static Transform Get(Transform Parent, string Name){
+	foreach (Transform Child in Parent){
+		if (Child.name==Name) return Child;
+		var Found=Get(Child,Name);
+		if (Found!=null) return Found;
+	}
+	return null;
+}
+public virtual bool MenuParentExists(string Name){
+	return Get(Name)!=null;
+}
+//Show a menu: it and its own images and texts (its sub-menus keep their state)
+public virtual void Sho(string Name){
+	var TheMenu=Get(Name);
+	TheMenu.gameObject.SetActive(true);
+	foreach (Transform Child in TheMenu)
+		if (Child.GetComponent(typeof(GUITexture))!=null || Child.GetComponent(typeof(GUIText))!=null)
+			Child.gameObject.SetActive(true);
+}
+public virtual void Hid(string Name){
+	Get(Name).gameObject.SetActive(false);
+}
+public virtual void ShoRec(string Name){
+	SetRec(Get(Name),true);
+}
+public virtual void HidRec(string Name){
+	SetRec(Get(Name),false);
+}
+public static void SetRec(Transform Menu, bool Active){
+	Menu.gameObject.SetActive(Active);
+	foreach (Transform Child in Menu) SetRec(Child,Active);
+}
+//Break the text at spaces so that no line is longer than Length
+public static string BreakText(string TheText, int Length){
+	var Lines=string.Empty;
+	var Line=string.Empty;
+	foreach (var Word in TheText.Split(' ')){
+		if (Line!=string.Empty && Line.Length+1+Word.Length>Length){
+			Lines+=Line+"\n";
+			Line=Word;
+		} else Line=Line==string.Empty ? Word : Line+" "+Word;
+	}
+	return Lines+Line;
+}
 }

@@ -844,4 +844,118 @@ public partial class Menus : MonoBehaviour
 		return Boo.Lang.Runtime.RuntimeServices.op_Addition("More", App.MoreApps[int.Parse(Val)].ImageName);
 	}
 
+	//Popup state
+	public SimpleCallback PopupSingleCallback;
+	public int PopupType;
+	public string PopupInstance = string.Empty;
+
+	//Fade, set by the scene
+	public float FadeDepth = 100;
+	public float NewUIFadeDepth;
+	public bool FirstFade;
+	public float FadeSpeed = 0.4f;
+	public Texture DarkTexture;
+	public Texture2D LightTexture;
+	public Image FadeImage;
+	public GUITexture FadeTexture;
+	public CanvasGroup FadeCanvasGroup;
+	public GameObject VRFade;
+
+	//The part of the screen that nothing covers: all of it here
+	public virtual Rect ScreenSafeArea
+	{
+		get { return new Rect(0, 0, Screen.width, Screen.height); }
+	}
+
+	//Audio
+	public bool Mute;
+	public AudioClip BackSound;
+	public float BackVolume = 1;
+
+	//Store
+	public static string AndroidStorefrontPath = "AndroidStorefront";
+	public static bool RetrievedAndroidStorefrontThisSession;
+	public static AndroidStorefronts RetainedAndroidStorefront;
+	public bool PlatformUsesOwnNotifications;
+	public bool IsARestore;
+	public bool UnibillIsReady;
+	public bool MadePurchase;
+	public GameObject PublishingPurchaseReceiver;
+	public bool AdsHeld;
+
+	//Ads
+	public bool HasRewardedVideos;
+	public int VideoAdCacheDelay = 10;
+	public bool ForcedInitialVideoFetch;
+
+	//The fade mirrored in front of the VR camera
+	public virtual void VRSetupFade(  )
+	{
+		VRFade = new GameObject("VRFade");
+		VRFade.AddComponent(typeof(Renderer));
+		if(GUI3D != null)
+		{
+			VRFade.transform.parent = GUI3D.transform;
+		}
+	}
+
+	public virtual void ShowStore(  )
+	{
+		Sho("Store");
+	}
+
+	//A product bought: remember it
+	public virtual void CompletePurchase(  string Product  )
+	{
+		Saver.Set("Purchased" + Product, true);
+		Saver.Save();
+	}
+
+	//No pause ads while a purchase runs
+	public virtual IEnumerator AdHold(  )
+	{
+		AdsHeld = true;
+		yield return null;
+		while(LoadingMenu != null && LoadingMenu.activeInHierarchy)
+		{
+			yield return null;
+		}
+		AdsHeld = false;
+	}
+
+	public virtual IEnumerator FetchPauseAd(  )
+	{
+		Heyzap.HZInterstitialAd.Fetch();
+		yield break;
+	}
+
+	public virtual IEnumerator FetchVideo(  )
+	{
+		Heyzap.HZIncentivizedAd.Fetch();
+		yield break;
+	}
+
+	public static string GenerateGoogleLink(  string Bundle  )
+	{
+		return "https://play.google.com/store/apps/details?id=" + Bundle;
+	}
+
+	public static string GenerateAmazonLink(  string Bundle  )
+	{
+		return "https://www.amazon.com/gp/mas/dl/android?p=" + Bundle;
+	}
+
+	//MORE<n>: that app's page on this storefront
+	public virtual void MoreWasPressed(  string Name  )
+	{
+		MoreApp MoreApp = App.MoreApps[int.Parse(Name.Substring(4))];
+		if(AndroidStorefront() == AndroidStorefronts.Google && MoreApp.BundleIDGoogle != String.Empty)
+		{
+			Application.OpenURL(GenerateGoogleLink(MoreApp.BundleIDGoogle));
+		}
+		if(AndroidStorefront() == AndroidStorefronts.Amazon && MoreApp.BundleIDAmazon != String.Empty)
+		{
+			Application.OpenURL(GenerateAmazonLink(MoreApp.BundleIDAmazon));
+		}
+	}
 }

@@ -1,0 +1,2 @@
+//The Android store the build is for
+public enum AndroidStorefronts { Google, Amazon }

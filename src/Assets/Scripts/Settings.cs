@@ -1,0 +1,32 @@
+using UnityEngine;
+using System;
+
+//The device's settings the menus lay out and identify themselves by
+public static class Settings
+{
+    //GUI scale: the screen against the 960x640 design size
+    public static float Scale
+    {
+        get { return Mathf.Clamp(Math.Min(Screen.width / 960f, Screen.height / 640f), 0.01f, 100); }
+    }
+
+    //Screen dots per inch, as the scene sets them
+    public static float DPI = 160;
+
+    //Texture name suffix for the screen size ("" for the design size)
+    public static string Suffix = string.Empty;
+
+    //This device's id, made once and kept between runs
+    public static string DeviceID
+    {
+        get
+        {
+            if (!PlayerPrefs.HasKey("DeviceID"))
+            {
+                PlayerPrefs.SetString("DeviceID", Guid.NewGuid().ToString("N"));
+                PlayerPrefs.Save();
+            }
+            return PlayerPrefs.GetString("DeviceID");
+        }
+    }
+}
