@@ -68,7 +68,7 @@ public class Host
             case "call": Call(Rest[0], Rest.Skip(1).ToArray()); break;
             case "show": Console.Write(Show()); break;
             case "quit": Engine.Running = false; break;
-            default: Console.WriteLine("Commands: tap NAME, drag NAME DX DY, key escape, pad X Y | a | b | rt | off, pause, resume, wait SECONDS, call METHOD ARGS..., show, quit"); break;
+            default: Console.WriteLine("Commands: tap NAME, drag NAME DX DY, key escape, pad X Y | a | b | rt V | off, pause, resume, wait SECONDS, call METHOD ARGS..., show, quit"); break;
         }
     }
 
@@ -142,15 +142,16 @@ public class Host
         Frame();
     }
 
-    // pad X Y: the stick; pad a | b | rt: a button or the right trigger pressed and let go; pad off: unplugged.
+    // pad X Y: the stick pushed and let go; pad a | b: a button pressed and let go; pad rt V: the right trigger held
+    // at V; pad off: unplugged. A pad plugged in after the start is not seen (start with --pad).
     public void Pad(string[] Args)
     {
         if (Args[0] == "off") { Input.JoystickNames = new string[0]; Input.Axes.Clear(); Frame(); return; }
         Input.JoystickNames = new[] { "Pad" };
         if (Args[0] == "rt")
         {
-            Input.Axes["9th Axis"] = 1; Frames(2);
-            Input.Axes["9th Axis"] = 0; Frames(2);
+            Input.Axes["9th Axis"] = float.Parse(Args[1]);
+            Frame();
         }
         else if (Args[0] == "a" || Args[0] == "b")
         {
@@ -231,7 +232,7 @@ public class Host
         var Line = new string(' ', Depth * 2) + Item.name;
         foreach (var Part in Item.gameObject.GetComponentsInChildren(typeof(Component), true).Where(c => c.gameObject == Item.gameObject))
         {
-            if (Part is GUITexture T) Line += (T.enabled ? "" : " (off)") + " " + T.color;
+            if (Part is GUITexture T) Line += (T.enabled ? "" : " (off)") + " " + T.color + (Menus.Menu.Scrolls.Contains(Item.gameObject) ? " at " + Item.localPosition : "");
             if (Part is GUIText G) Line += " \"" + G.text.Replace("\n", "|") + "\" " + G.material.color;
             if (Part is UnityEngine.UI.Text U) Line += " \"" + U.text.Replace("\n", "|") + "\" " + U.color;
             if (Part is UnityEngine.UI.Image I) Line += (I.enabled ? "" : " (off)") + " " + I.color;
