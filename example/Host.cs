@@ -66,9 +66,10 @@ public class Host
             case "resume": Engine.Pause(false); Frame(); break;
             case "wait": Wait(float.Parse(Rest[0])); break;
             case "call": Call(Rest[0], Rest.Skip(1).ToArray()); break;
+            case "set": Set(Rest[0], Rest[1]); break;
             case "show": Console.Write(Show()); break;
             case "quit": Engine.Running = false; break;
-            default: Console.WriteLine("Commands: tap NAME, drag NAME DX DY, key escape, pad X Y | a | b | rt V | off, pause, resume, wait SECONDS, call METHOD ARGS..., show, quit"); break;
+            default: Console.WriteLine("Commands: tap NAME, drag NAME DX DY, key escape, pad X Y | a | b | rt V | off, pause, resume, wait SECONDS, call METHOD ARGS..., set FIELD VALUE, show, quit"); break;
         }
     }
 
@@ -193,6 +194,14 @@ public class Host
         var Result = Chosen.Invoke(Chosen.IsStatic ? null : Menus, Best);
         if (Result is IEnumerator Routine) Menus.StartCoroutine(Routine);
         else if (Result != null) Console.WriteLine(Method + ": " + Result);
+        Frame();
+    }
+
+    // A public Menus field, as the game's scripts set them (the match's actions, the player's name, ...).
+    public void Set(string Name, string Value)
+    {
+        var Field = typeof(Menus).GetField(Name);
+        Field.SetValue(Field.IsStatic ? null : Menus, Convert(Value, Field.FieldType));
         Frame();
     }
 

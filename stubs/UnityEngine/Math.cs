@@ -165,6 +165,7 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random Source = new System.Random();
+        public static void InitState(int Seed) { Source = new System.Random(Seed); }
         public static float Range(float Min, float Max) { return Min + (float)Source.NextDouble() * (Max - Min); }
         public static int Range(int Min, int Max) { return Max <= Min ? Min : Source.Next(Min, Max); }
     }
