@@ -67,9 +67,10 @@ public class Host
             case "wait": Wait(float.Parse(Rest[0])); break;
             case "call": Call(Rest[0], Rest.Skip(1).ToArray()); break;
             case "set": Set(Rest[0], Rest[1]); break;
+            case "look": Look(Rest[0]); break;
             case "show": Console.Write(Show()); break;
             case "quit": Engine.Running = false; break;
-            default: Console.WriteLine("Commands: tap NAME, drag NAME DX DY, key escape, pad X Y | a | b | rt V | off, pause, resume, wait SECONDS, call METHOD ARGS..., set FIELD VALUE, show, quit"); break;
+            default: Console.WriteLine("Commands: tap NAME, drag NAME DX DY, key escape, pad X Y | a | b | rt V | off, pause, resume, wait SECONDS, call METHOD ARGS..., set FIELD VALUE, look NAME | away, show, quit"); break;
         }
     }
 
@@ -170,6 +171,15 @@ public class Host
         }
     }
 
+    // VR: the headset turns to face the 3D twin of NAME, or away from the menus for "away".
+    public void Look(string Name)
+    {
+        var Twin = Array.Find(Menus.GUITextures3D, t => t.name == Name + "3D");
+        var Facing = Twin == null ? Quaternion.Euler(new Vector3(0, 180, 0)) : Quaternion.LookRotation(Twin.transform.position - Menus.OVRCameraLeft.position, new Vector3(0, 1, 0));
+        Menus.OVRCameraLeft.rotation = Menus.OVRCameraRight.rotation = Facing;
+        Frames(2);
+    }
+
     // A public Menus call, as the game's scripts make; a returned IEnumerator runs as a coroutine.
     // "@callback" stands for a popup callback, which reports its answer.
     public void Call(string Method, params string[] Args)
@@ -232,6 +242,11 @@ public class Host
     {
         var Out = new StringBuilder();
         Show(Menus.NewUI != null ? Menus.NewUI.transform : Menus.GUI.transform, 0, Out);
+        if (Menus.IsVR)
+        {
+            Show(Menus.GUI3D.transform, 0, Out);
+            Out.AppendLine("VRDot " + (Menus.VRDot.activeSelf ? "shown" : "hidden") + ", lit: " + (Menus.LitButton == null ? "none" : Menus.LitButton.name));
+        }
         return Out.ToString();
     }
 
@@ -246,6 +261,8 @@ public class Host
             if (Part is UnityEngine.UI.Text U) Line += " \"" + U.text.Replace("\n", "|") + "\" " + U.color;
             if (Part is UnityEngine.UI.Image I) Line += (I.enabled ? "" : " (off)") + " " + I.color;
             if (Part is UnityEngine.UI.Button B && !B.interactable) Line += " (not interactable)";
+            if (Part is Renderer R) Line += (R.enabled ? " " + R.sharedMaterial.color : " (off)") + " at " + Item.localPosition + " size " + Item.localScale;
+            if (Part is TextMesh M) Line += " \"" + M.text.Replace("\n", "|") + "\"";
         }
         Out.AppendLine(Line);
         foreach (Transform Child in Item) Show(Child, Depth + 1, Out);

@@ -838,13 +838,13 @@ public partial class Menus : MonoBehaviour
 
     public virtual void Start()
     {
+        if (IsVR) VRSetup();
         InitializeLoading();
         InitializePopup();
         InitializeFade();
         InitializeAudio();
         InitializeIAP();
         InitializePush();
-        if (IsVR) VRSetup();
         StartCoroutine(new ec(this).GetEnumerator());
         StartCoroutine(AdCache());
         StartCoroutine(ServerTime(false));

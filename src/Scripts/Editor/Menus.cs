@@ -418,7 +418,7 @@ public Vector3 VRPointFontPosition2;
 public Transform VRGunsReloadShoot;
 public Transform VRGunsReloadLookDown;
 public float VRMenuDistance = 1;
-public bool UseVRDot = true;
+public bool UseVRDot;
 public bool GunsModulePresent;
 public bool VRGamepadAiming;
 public GUITexture GunsCrosshairH1;
