@@ -7,7 +7,7 @@ public class OnlineTests
     static string Text(Host Host, string Name) { return ((GUIText)Host.Find(Name).GetComponent(typeof(GUIText))).text; }
     static bool Shown(Host Host, string Name) { return Scene.Find(Host.Menus.GUI, Name).activeSelf; }
 
-    static Host Report(string Name, int Mode)
+    public static Host Report(string Name, int Mode)
     {
         var Host = Make.Scene();
         Menus.PlayerName = Name;
@@ -20,7 +20,7 @@ public class OnlineTests
         return Host;
     }
 
-    static Host Find(int Mode)
+    public static Host Find(int Mode)
     {
         var Host = Make.Scene();
         Host.Run("call FindMatch " + Mode);

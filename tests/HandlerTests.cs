@@ -1,0 +1,70 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class HandlerTests
+{
+    [Fact]
+    public void TheKeyboardTypesDeletesAndSavesThePlayersName()
+    {
+        var Host = Make.Scene();
+        Menus.PlayerName = string.Empty;
+        Host.Run("call Sho CustomKeyboard");
+        Host.Tap("KeyboardDelete");
+        Assert.Equal(string.Empty, Menus.PlayerName);
+        Host.Tap("KeyboardA");
+        Host.Tap("KeyboardN");
+        Host.Tap("KeyboardN");
+        Host.Tap("KeyboardDelete");
+        Assert.Equal("AN", Menus.PlayerName);
+        Host.Tap("KeyboardDone");
+        Assert.False(Host.Menus.CustomKeyboard.activeSelf);
+        PlayerPrefs.Reload();
+        Assert.Equal("AN", Saver.GetString("PlayerName"));
+    }
+
+    [Fact]
+    public void LoginFillsAnEmptyNameOrShowsTheErrorPopup()
+    {
+        var Host = Make.Scene();
+        Menus.PlayerName = string.Empty;
+        Environment.SetEnvironmentVariable("SOCIAL_USER", null);
+        Host.Tap("Login");
+        Assert.Equal("SIGNING IN FAILED.", ((GUIText)Host.Find("PopupText").GetComponent(typeof(GUIText))).text);
+        Environment.SetEnvironmentVariable("SOCIAL_USER", "Sam");
+        Host.Tap("Login");
+        Assert.Equal("Sam", Menus.PlayerName);
+        Environment.SetEnvironmentVariable("SOCIAL_USER", null);
+    }
+
+    [Fact]
+    public void GoogleGameServicesOpenThePlatformUIOnlyOnGoogle()
+    {
+        var Host = Make.Scene();
+        Host.Run("call ButtonWasPressed GoogleGameServicesLeaderboards");
+        Host.Run("call ButtonWasPressed GoogleGameServicesAchievements");
+        Assert.True(Make.Reported("Social: leaderboards shown"));
+        Assert.True(Make.Reported("Social: achievements shown"));
+        Engine.Reports.Clear();
+        Menus.RetainedAndroidStorefront = AndroidStorefronts.Amazon;
+        Host.Run("call ButtonWasPressed GoogleGameServicesLeaderboards");
+        Assert.False(Make.Reported("Social: leaderboards shown"));
+    }
+
+    [Fact]
+    public void AFriendMatchStartsAgainstThatOpponentOrFails()
+    {
+        OnlineTests.Report("Fran", 21);
+        OnlineTests.Find(21);
+        var Friend = Menus.OpponentDatabaseID;
+        var Host = Make.Scene();
+        Menus.OpponentName = string.Empty;
+        Host.Run("call ButtonWasPressed Friend" + Friend);
+        Make.Until(Host, () => Make.Reported("Message MatchStarted"));
+        Assert.True(Menus.IsFriendMatch);
+        Assert.Equal("Fran", Menus.OpponentName);
+        Host.Run("call ButtonWasPressed Friend99999");
+        Make.Until(Host, () => Scene.Find(Host.Menus.GUI, "Popup").activeSelf);
+        Assert.Equal("NO MATCH FOUND", ((GUIText)Host.Find("PopupHeadText").GetComponent(typeof(GUIText))).text);
+    }
+}
