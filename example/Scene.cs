@@ -31,8 +31,6 @@ public static class Scene
             Menus.ScrollsLimitArray = new[] { 1f };
             Menus.ScrollsDirection = new[] { false };
             Menus.CustomKeyboard = Find(GUI, "CustomKeyboard");
-            foreach (var Field in new[] { "BoardsTitle", "BoardsError", "BoardsLeftNum", "BoardsLeftName", "BoardsLeftScore", "BoardsRightNum", "BoardsRightName", "BoardsRightScore" })
-                typeof(Menus).GetField(Field).SetValue(Menus, Find(GUI, Field).GetComponent(typeof(GUIText)));
         }
         else
         {
@@ -44,9 +42,13 @@ public static class Scene
                     Each.onClick.AddListener(() => Menus.Menu.ButtonWasPressedBroadcast(Name));
                 }
         }
+        foreach (var Field in Boards)
+            typeof(Menus).GetField(Field).SetValue(Menus, Find(NewUI ? global::Menus.NewUI : GUI, Field).GetComponent(NewUI ? typeof(UnityEngine.UI.Text) : typeof(GUIText)));
         if (VR) BuildVR(Menus);
         return Menus;
     }
+
+    static readonly string[] Boards = { "BoardsTitle", "BoardsError", "BoardsLeftNum", "BoardsLeftName", "BoardsLeftScore", "BoardsRightNum", "BoardsRightName", "BoardsRightScore" };
 
     public static GameObject Find(GameObject Root, string Name)
     {
@@ -174,6 +176,9 @@ public static class Scene
         var Main = UI(Canvas, "Main", true);
         foreach (var Name in new[] { "Play", "Leaderboards", "Options", "Login", "MORE0", "MORE1" })
             UI(UI(Main, Name, true, Image, Button), Name + "Text", true, Text);
+        var BoardsMenu = UI(Canvas, "Boards", false);
+        foreach (var Name in Boards) UI(BoardsMenu, Name, Name != "BoardsError", Text);
+        foreach (var Name in new[] { "LeaderboardsPrevious", "LeaderboardsNext" }) UI(BoardsMenu, Name, true, Image, Button);
         var GameOver = UI(Canvas, "GameOver", false);
         UI(GameOver, "GameOverSpeech", true, Text);
         UI(GameOver, "GameOverRematch", true, Image, Button);

@@ -30,6 +30,7 @@ public class StoreTests
         Assert.True(Make.Reported("Message UnibillInitialized"));
         Host.Run("call Purchase removeads");
         Assert.True(Make.Reported("Unibill: purchase com.example.menus.removeads"));
+        Assert.Equal("CONNECTING TO STORE", Host.Menus.LoadingText.text);
         Assert.Equal("PURCHASE FAILED", Head(Host));
         Assert.False(Host.Menus.LoadingMenu.activeSelf);
         Assert.False(Host.Menus.AdsHeld);

@@ -7,7 +7,7 @@ public static class Settings
     //GUI scale: the screen against the 960x640 design size
     public static float Scale
     {
-        get { return Mathf.Clamp(Math.Min(Screen.width / 960f, Screen.height / 640f), 0.01f, 100); }
+        get { return Math.Min(Screen.width / 960f, Screen.height / 640f); }
     }
 
     //Screen dots per inch, as the scene sets them
