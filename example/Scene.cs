@@ -149,7 +149,8 @@ public static class Scene
         Plain(Popup, "PopupImage", -300, -150, 600, 300, 10);
         Text(Popup, "PopupHeadText", string.Empty, 0, 100, 11);
         Text(Popup, "PopupText", string.Empty, 0, 30, 11);
-        Child(Popup, "PopupZero", false);
+        var Zero = Texture(Child(Popup, "PopupZero", false), "Popup1", -100, -130, 200, 60, 11);
+        Text(Zero, "PopupZeroText", "OK", 0, -100, 11.1f);
         Texture(Child(Popup, "PopupOne", false), "Popup1", -100, -130, 200, 60, 11, string.Empty);
         var Two = Child(Popup, "PopupTwo", false);
         Texture(Two, "PopupTwo1", -240, -130, 200, 60, 11, string.Empty);

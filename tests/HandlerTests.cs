@@ -31,6 +31,7 @@ public class HandlerTests
         Environment.SetEnvironmentVariable("SOCIAL_USER", null);
         Host.Tap("Login");
         Assert.Equal("SIGNING IN FAILED.", ((GUIText)Host.Find("PopupText").GetComponent(typeof(GUIText))).text);
+        Host.Tap("Popup1");
         Environment.SetEnvironmentVariable("SOCIAL_USER", "Sam");
         Host.Tap("Login");
         Assert.Equal("Sam", Menus.PlayerName);

@@ -33,7 +33,10 @@ public class OverlayTests
         Host.Run("call Popup \"\" \"one two three four five\"");
         Assert.Equal(string.Empty, Text(Host, "PopupHeadText"));
         Assert.Equal("ONE TWO\nTHREE FOUR\nFIVE", Text(Host, "PopupText"));
-        Host.Run("call Popup1 Head Text Instance OK");
+        Host.Tap("Popup1");
+        Assert.False(Scene.Find(Host.Menus.GUI, "Popup").activeSelf);
+        Host.Run("call Popup1 Head Text Instance done");
+        Assert.Equal("DONE", Text(Host, "Popup1Text"));
         Host.Tap("Popup1");
         Assert.False(Scene.Find(Host.Menus.GUI, "Popup").activeSelf);
         Host.Run("call Popup2 Unlock \"Not enough coins\" UnlockNotEnough");
