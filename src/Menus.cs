@@ -955,7 +955,7 @@ public partial class Menus : MonoBehaviour
         get
         {
             if (!Saver.GetBoolean("ClaimedPrizeBefore")) return 0;
-            return Math.Max(0, long.Parse("0" + Saver.GetString("LastPrizeClaim")) + PrizeWaitSeconds - ServerNow);
+            return Math.Max(0, Saver.GetInt("LastPrizeClaim") + PrizeWaitSeconds - ServerNow);
         }
     }
 
@@ -964,7 +964,7 @@ public partial class Menus : MonoBehaviour
         Hid("Loading");
         if (Data[0] == "1")
         {
-            Saver.Set("LastPrizeClaim", ServerNow.ToString());
+            Saver.Set("LastPrizeClaim", (int) ServerNow);
             Saver.Save();
             SendMessage("PrizeClaimed", SendMessageOptions.DontRequireReceiver);
             Popup(Loc.L("PrizeHead"), Loc.L("PrizeBody"));

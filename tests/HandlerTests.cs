@@ -20,7 +20,7 @@ public class HandlerTests
         Host.Tap("KeyboardDone");
         Assert.False(Host.Menus.CustomKeyboard.activeSelf);
         PlayerPrefs.Reload();
-        Assert.Equal("AN", Saver.GetString("PlayerName"));
+        Assert.Equal("AN", PlayerPrefs.GetString("PlayerName"));
     }
 
     [Fact]

@@ -78,11 +78,11 @@ public class OnlineTests
         Assert.Equal(1, Menus.TutorialState);
         Assert.Equal("PRIZE", Text(Host, "PopupHeadText"));
         Assert.InRange(Menus.TimeUntilNextPrize, 86000, 86400);
-        Saver.Set("LastPrizeClaim", "1");
+        Saver.Set("LastPrizeClaim", 1);
         Host.Run("call ClaimPrize");
         Make.Until(Host, () => Make.Reported("Message PrizeClaimed") && Engine.Reports.FindAll(r => r == "Message PrizeClaimed").Count == 2);
         Assert.False(Menus.FirstPrize);
-        Saver.Set("LastPrizeClaim", "1");
+        Saver.Set("LastPrizeClaim", 1);
         Host.Run("call ClaimPrize");
         Make.Until(Host, () => Text(Host, "PopupText") == "NO PRIZE IS READY YET.");
         Host.Menus.StartCoroutine(Host.Menus.CallScript("Menus/claiming.php?tag=other&vcode=1", Host.Menus.DataLoaded, Host.Menus.RequestFailed));
@@ -110,6 +110,10 @@ public class OnlineTests
     [Fact]
     public void AReportedMatchIsFoundByAnotherDeviceAndNoneFailsOrIsCancelled()
     {
+        var Before = Make.Server.Reported;
+        Menus.MatchAction = "short";
+        Make.Scene().Run("call ReportMatch");
+        Assert.Equal(Before, Make.Server.Reported);
         Assert.Equal("NO MATCH FOUND", Text(Find(12), "PopupHeadText"));
         var Cancelled = Make.Scene();
         Cancelled.Run("call FindMatch 12");

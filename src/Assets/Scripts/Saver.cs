@@ -13,11 +13,6 @@ public static class Saver
         return PlayerPrefs.GetInt(Key) == 1;
     }
 
-    public static string GetString(string Key)
-    {
-        return PlayerPrefs.GetString(Key);
-    }
-
     public static void Set(string Key, bool Value)
     {
         PlayerPrefs.SetInt(Key, Value ? 1 : 0);
