@@ -9,7 +9,7 @@ namespace UnityEngine
     public class Sprite : Object { }
     public class AudioClip : Object { }
     public class TextAsset : Object { public string text; }
-    public enum TextureFormat { ARGB32, RGBA32 }
+    public enum TextureFormat { ARGB32 }
 
     public class Texture2D : Texture
     {
@@ -17,7 +17,6 @@ namespace UnityEngine
         int Width;
         public Texture2D(int W, int H, TextureFormat Format, bool MipMaps) { Width = W; Pixels = new Color[W * H]; }
         public void SetPixel(int X, int Y, Color C) { Pixels[Y * Width + X] = C; }
-        public Color GetPixel(int X, int Y) { return Pixels[Y * Width + X]; }
         public void Apply() { }
     }
 

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum KeyCode { None, Escape, Return, Space }
+    public enum KeyCode { None, Escape }
 
     public struct Touch
     {
