@@ -201,7 +201,9 @@ public class Host
             if (Score > BestScore) { BestScore = Score; Best = Values; Chosen = Candidate; }
         }
         if (Chosen == null) { Console.WriteLine("No Menus." + Method + " takes " + Args.Length + " arguments like these"); return; }
-        var Result = Chosen.Invoke(Chosen.IsStatic ? null : Menus, Best);
+        object Result = null;
+        try { Result = Chosen.Invoke(Chosen.IsStatic ? null : Menus, Best); }
+        catch (System.Reflection.TargetInvocationException E) { Debug.LogError(E.InnerException.ToString()); }
         if (Result is IEnumerator Routine) Menus.StartCoroutine(Routine);
         else if (Result != null) Console.WriteLine(Method + ": " + Result);
         Frame();
@@ -228,6 +230,7 @@ public class Host
         if (To == typeof(int)) return int.TryParse(Arg, out var Whole) ? Whole : null;
         if (To == typeof(float)) return float.TryParse(Arg, out Number) ? Number : null;
         if (To == typeof(bool)) return bool.TryParse(Arg, out var Flag) ? Flag : null;
+        if (To == typeof(GUITexture)) return Find(Arg) == null ? null : Find(Arg).GetComponent(typeof(GUITexture));
         if (To == typeof(AudioSource)) return Arg == "effects" ? Menus.EffectsSource : null;
         if (To == typeof(Color))
         {

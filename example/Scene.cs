@@ -140,7 +140,7 @@ public static class Scene
         Texture(Keyboard, "KeyboardDelete", 250, -240, 120, 60, 6, "DEL");
         Texture(Keyboard, "KeyboardDone", 250, -310, 120, 60, 6, "DONE");
         var Loading = Child(GUI, "Loading", false);
-        Plain(Loading, "DARK", -480, -320, 960, 640, 8);
+        Texture(Loading, "DARK", -480, -320, 960, 640, 8);
         Plain(Loading, "LoadingWheel", -32, -32, 64, 64, 9);
         Text(Loading, "LoadingText", string.Empty, 0, -60, 9);
         Text(Loading, "LoadingMatchText", string.Empty, 0, -100, 9);

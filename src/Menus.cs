@@ -954,7 +954,6 @@ public partial class Menus : MonoBehaviour
     {
         get
         {
-            if (!Saver.GetBoolean("ClaimedPrizeBefore")) return 0;
             return Math.Max(0, Saver.GetInt("LastPrizeClaim") + PrizeWaitSeconds - ServerNow);
         }
     }
@@ -986,7 +985,7 @@ public partial class Menus : MonoBehaviour
 
     public virtual void GetScores(int Board, Action<string[]> OnData, Action<string> OnFail)
     {
-        StartCoroutine(CallScript(App.SystemName + "/GetScores.php?board=" + Board + "&tag=" + Settings.DeviceID, OnData, OnFail));
+        StartCoroutine(CallScript(App.SystemName + "/GetScores.php?board=" + Board, OnData, OnFail));
     }
 
     //Rank, name and score a player: the first half in the left column, the rest in the right
@@ -994,19 +993,20 @@ public partial class Menus : MonoBehaviour
     {
         Hid("Loading");
         var Players = Data.Length / 3;
+        string[] Columns = { string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty };
         for (var i = 0; i < Players; i++)
-            if (i < (Players + 1) / 2)
-            {
-                BoardsLeftNum.text += Data[i * 3] + ".\n";
-                BoardsLeftName.text += WWW.UnEscapeURL(Data[i * 3 + 1]) + "\n";
-                BoardsLeftScore.text += Data[i * 3 + 2] + "\n";
-            }
-            else
-            {
-                BoardsRightNum.text += Data[i * 3] + ".\n";
-                BoardsRightName.text += WWW.UnEscapeURL(Data[i * 3 + 1]) + "\n";
-                BoardsRightScore.text += Data[i * 3 + 2] + "\n";
-            }
+        {
+            var Column = i < (Players + 1) / 2 ? 0 : 3;
+            Columns[Column] += Data[i * 3] + ".\n";
+            Columns[Column + 1] += WWW.UnEscapeURL(Data[i * 3 + 1]) + "\n";
+            Columns[Column + 2] += Data[i * 3 + 2] + "\n";
+        }
+        BoardsLeftNum.text = Columns[0];
+        BoardsLeftName.text = Columns[1];
+        BoardsLeftScore.text = Columns[2];
+        BoardsRightNum.text = Columns[3];
+        BoardsRightName.text = Columns[4];
+        BoardsRightScore.text = Columns[5];
     }
 
     public virtual void LeaderboardsScoresFailed(string Error)

@@ -5,7 +5,7 @@ using Xunit;
 public class HandlerTests
 {
     [Fact]
-    public void TheKeyboardTypesDeletesAndSavesThePlayersName()
+    public void TheKeyboardTypesAndDeletesThePlayersName()
     {
         var Host = Make.Scene();
         Menus.PlayerName = string.Empty;
@@ -19,8 +19,6 @@ public class HandlerTests
         Assert.Equal("AN", Menus.PlayerName);
         Host.Tap("KeyboardDone");
         Assert.False(Host.Menus.CustomKeyboard.activeSelf);
-        PlayerPrefs.Reload();
-        Assert.Equal("AN", PlayerPrefs.GetString("PlayerName"));
     }
 
     [Fact]

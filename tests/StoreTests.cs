@@ -34,7 +34,7 @@ public class StoreTests
         Assert.Equal("PURCHASE FAILED", Head(Host));
         Assert.False(Host.Menus.LoadingMenu.activeSelf);
         Assert.False(Host.Menus.AdsHeld);
-        Host.Menus.PurchaseFailed(new PurchaseFailedEvent(null, (PurchaseFailureReason)5));
+        Host.Menus.PurchaseFailed(new PurchaseFailedEvent((PurchaseFailureReason)5));
         Assert.Equal("PURCHASE CANCELLED", Head(Host));
         Host.Run("call Restore");
         Assert.Equal("ERROR", Head(Host));

@@ -50,7 +50,7 @@ public class GameServer
             foreach (var Source in new[] { Request.Url.Query.TrimStart('?'), new StreamReader(Request.InputStream).ReadToEnd() })
                 foreach (var Pair in Source.Split('&').Where(p => p.Contains("=")))
                     Form[WebUtility.UrlDecode(Pair.Substring(0, Pair.IndexOf('=')))] = WebUtility.UrlDecode(Pair.Substring(Pair.IndexOf('=') + 1));
-            lock (Players) Answer = Reply(Request.Url.AbsolutePath.Split('/').Last(), Request.Url.Query.TrimStart('?'), Form);
+            lock (Players) Answer = Reply(Request.Url.AbsolutePath.Split('/').Last(), Form);
             var Bytes = Encoding.UTF8.GetBytes(Answer ?? string.Empty);
             Context.Response.StatusCode = Answer == null ? 404 : 200;
             Context.Response.OutputStream.Write(Bytes, 0, Bytes.Length);
@@ -71,7 +71,7 @@ public class GameServer
         return Form.ContainsKey(Key) && int.TryParse(Form[Key], out Value) ? Value : 0;
     }
 
-    string Reply(string Script, string Query, Dictionary<string, string> Form)
+    string Reply(string Script, Dictionary<string, string> Form)
     {
         var Now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         switch (Script)

@@ -1,5 +1,5 @@
-// Stand-in for the Heyzap ads SDK: no ad network here. Fetches are recorded and always come back with an ad ready;
-// no ad is ever put on screen by the stand-in itself.
+// Stand-in for the Heyzap ads SDK: no ad network here. Fetches are recorded; no ad is ever put on screen by the
+// stand-in itself.
 using UnityEngine;
 
 namespace Heyzap
@@ -19,13 +19,11 @@ namespace Heyzap
 
     public static class HZInterstitialAd
     {
-        public static bool Fetched;
-        public static void Fetch() { Fetched = true; Engine.Report("Heyzap: interstitial fetched"); }
+        public static void Fetch() { Engine.Report("Heyzap: interstitial fetched"); }
     }
 
     public static class HZIncentivizedAd
     {
-        public static bool Fetched;
-        public static void Fetch() { Fetched = true; Engine.Report("Heyzap: rewarded video fetched"); }
+        public static void Fetch() { Engine.Report("Heyzap: rewarded video fetched"); }
     }
 }

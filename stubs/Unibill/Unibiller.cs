@@ -13,8 +13,7 @@ namespace Unibill
     public class ProductDefinition
     {
         public string PlatformSpecificId;
-        public PurchaseType Type;
-        public ProductDefinition(string Id, PurchaseType Type_) { PlatformSpecificId = Id; Type = Type_; }
+        public ProductDefinition(string Id, PurchaseType Type) { PlatformSpecificId = Id; }
     }
 
     public class PurchasableItem
@@ -25,9 +24,8 @@ namespace Unibill
 
     public class PurchaseFailedEvent
     {
-        public PurchasableItem PurchasedItem;
         public PurchaseFailureReason Reason;
-        public PurchaseFailedEvent(PurchasableItem Item, PurchaseFailureReason Why) { PurchasedItem = Item; Reason = Why; }
+        public PurchaseFailedEvent(PurchaseFailureReason Why) { Reason = Why; }
     }
 
     public static class Unibiller
@@ -60,7 +58,7 @@ namespace Unibill
             Engine.Report("Unibill: purchase " + Id);
             var Item = GetPurchasableItemById(Id) ?? new PurchasableItem { Id = Id };
             if (Approved == Id) { Approved = null; onPurchaseComplete?.Invoke(Item); }
-            else onPurchaseFailed?.Invoke(new PurchaseFailedEvent(Item, GetPurchasableItemById(Id) == null ? PurchaseFailureReason.ITEM_UNAVAILABLE : PurchaseFailureReason.PAYMENT_DECLINED));
+            else onPurchaseFailed?.Invoke(new PurchaseFailedEvent(GetPurchasableItemById(Id) == null ? PurchaseFailureReason.ITEM_UNAVAILABLE : PurchaseFailureReason.PAYMENT_DECLINED));
         }
 
         public static void restoreTransactions()

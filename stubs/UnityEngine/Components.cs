@@ -86,7 +86,7 @@ namespace UnityEngine
 
     public class CanvasGroup : Component { public bool blocksRaycasts = true; }
     public class CanvasRenderer : Component { }
-    public class Collider : Component { public bool enabled = true; }
+    public class Collider : Component { }
 
     public struct RaycastHit
     {
@@ -104,7 +104,7 @@ namespace UnityEngine
             foreach (var Object in GameObject.All.Where(g => g.activeInHierarchy).ToList())
             {
                 var Box = Object.GetComponent<Collider>();
-                if (Box == null || !Box.enabled) continue;
+                if (Box == null) continue;
                 var Centre = Object.transform.position;
                 var Half = Object.transform.lossyScale / 2;
                 float Near = 0, Far = MaxDistance;

@@ -14,7 +14,6 @@ namespace UnityEngine
         string OwnName;
         public virtual string name { get { return OwnName; } set { OwnName = value; } }
         public static implicit operator bool(Object o) { return !ReferenceEquals(o, null); }
-        public override string ToString() { return name; }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -37,7 +36,7 @@ namespace UnityEngine
             All.Add(this);
         }
 
-        public bool active { get { return activeSelf; } set { SetActive(value); } }
+        public bool active { get { return activeSelf; } }
         public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
         public void SetActive(bool Value) { activeSelf = Value; }
 
@@ -52,8 +51,6 @@ namespace UnityEngine
             foreach (Transform Child in transform) Found.AddRange(Child.gameObject.GetComponentsInChildren(T, IncludeInactive));
             return Found.ToArray();
         }
-
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type T)
         {
@@ -94,10 +91,9 @@ namespace UnityEngine
     {
         public GameObject gameObject;
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public string tag { get { return gameObject.tag; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public Component GetComponent(Type T) { return gameObject.GetComponent(T); }
-        public Component GetComponent(string TypeName) { return gameObject.GetComponent(TypeName); }
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
         public void SendMessage(string Method) { gameObject.SendMessage(Method); }
         public void SendMessage(string Method, object Value) { gameObject.SendMessage(Method, Value); }

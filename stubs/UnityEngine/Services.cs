@@ -64,8 +64,8 @@ namespace UnityEngine
         // Forgets what is loaded, so the next read loads the file of the folder now set.
         public static void Reload() { Values = null; }
         public static bool HasKey(string Key) { return Prefs.ContainsKey(Key); }
-        public static int GetInt(string Key, int Default = 0) { int Value; return Prefs.ContainsKey(Key) && int.TryParse(Prefs[Key], out Value) ? Value : Default; }
-        public static string GetString(string Key, string Default = "") { return Prefs.ContainsKey(Key) ? Prefs[Key] : Default; }
+        public static int GetInt(string Key) { int Value; return Prefs.ContainsKey(Key) && int.TryParse(Prefs[Key], out Value) ? Value : 0; }
+        public static string GetString(string Key) { return Prefs.ContainsKey(Key) ? Prefs[Key] : ""; }
         public static void SetInt(string Key, int Value) { Prefs[Key] = Value.ToString(); }
         public static void SetString(string Key, string Value) { Prefs[Key] = Value; }
 
@@ -96,13 +96,11 @@ namespace UnityEngine
         static HttpClient Client = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
         Task Request;
         public string error, text = string.Empty;
-        public string url;
 
         public WWW(string Url) : this(Url, null) { }
 
         public WWW(string Url, WWWForm Form)
         {
-            url = Url;
             Request = Form == null ? Fetch(Client.GetAsync(Url)) : Fetch(Client.PostAsync(Url, new FormUrlEncodedContent(Form.Fields)));
         }
 

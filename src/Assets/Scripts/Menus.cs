@@ -850,11 +850,7 @@ public partial class Menus : MonoBehaviour
         }
         else
             if (Key == "Done")
-            {
                 CustomKeyboard.SetActive(false);
-                Saver.Set("PlayerName", PlayerName);
-                Saver.Save();
-            }
             else
                 PlayerName = PlayerName + Key;
     }
@@ -899,6 +895,10 @@ public partial class Menus : MonoBehaviour
         Form.AddField("DeviceID", Settings.DeviceID);
         Form.AddField("GameMode", NextMode.ToString());
         Form.AddField("OpponentDatabaseID", OpponentDatabaseID);
+        Form.AddField("Advantage", Advantage);
+        Form.AddField("Level", Level().ToString());
+        Form.AddField("Wins", Saver.GetInt("totalWins"));
+        Form.AddField("Losses", Saver.GetInt("totalLosses"));
         LoadingExit(Loc.L("Finding match"));
         WWW Request = new WWW("http://games.example/System/" + App.SystemName + "/GameRetrieve.php", Form);
         yield return Request;

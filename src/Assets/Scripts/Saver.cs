@@ -23,11 +23,6 @@ public static class Saver
         PlayerPrefs.SetInt(Key, Value);
     }
 
-    public static void Set(string Key, string Value)
-    {
-        PlayerPrefs.SetString(Key, Value);
-    }
-
     public static void Save()
     {
         PlayerPrefs.Save();

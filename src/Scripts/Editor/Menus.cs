@@ -444,7 +444,7 @@ public virtual void VRSetup (){
 		GUITextures3D[Counter]=new GameObject(GUITextures[Counter].name+"3D");
 		GUITextures3D[Counter].AddComponent(typeof(Renderer));
 		GUITextures3D[Counter].AddComponent(typeof(Collider));
-		GUITextures3D[Counter].layer=7;
+		if (System.Array.IndexOf(Buttons,GUITextures[Counter].gameObject)>=0) GUITextures3D[Counter].layer=7;
 		GUITextures3D[Counter].transform.parent=GUI3D.transform;
 	}
 	GUITexts=System.Array.ConvertAll(GUI.GetComponentsInChildren(typeof(GUIText),true),Each=>(GUIText)Each);
