@@ -45,7 +45,7 @@ public class GamepadTests
     }
 
     [Fact]
-    public void WithNoPadThereIsNoControllerAndTheAxesReadZero()
+    public void APadPluggedInAfterTheStartIsIgnored()
     {
         var Host = Make.Scene();
         Input.Axes["X Axis"] = 1;

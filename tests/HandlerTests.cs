@@ -56,12 +56,17 @@ public class HandlerTests
         OnlineTests.Report("Fran", 21);
         OnlineTests.Find(21);
         var Friend = Menus.OpponentDatabaseID;
-        var Host = Make.Scene();
+        var Host = OnlineTests.Report("Gil", 22);
         Menus.OpponentName = string.Empty;
+        Saver.Set("totalWins", 7);
         Host.Run("call ButtonWasPressed Friend" + Friend);
         Make.Until(Host, () => Make.Reported("Message MatchStarted"));
         Assert.True(Menus.IsFriendMatch);
         Assert.Equal("Fran", Menus.OpponentName);
+        Menus.CurrentBoard = 0;
+        Host.Run("call LeaderboardsWasPressed Leaderboards");
+        Make.Until(Host, () => ((GUIText)Host.Find("BoardsLeftScore").GetComponent(typeof(GUIText))).text != string.Empty);
+        Assert.StartsWith("7\n", ((GUIText)Host.Find("BoardsLeftScore").GetComponent(typeof(GUIText))).text);
         Host.Run("call ButtonWasPressed Friend99999");
         Make.Until(Host, () => Scene.Find(Host.Menus.GUI, "Popup").activeSelf);
         Assert.Equal("NO MATCH FOUND", ((GUIText)Host.Find("PopupHeadText").GetComponent(typeof(GUIText))).text);

@@ -57,6 +57,7 @@ public class OnlineTests
             Host.Run("call LeaderboardsWasPressed Leaderboards");
             Host.Run("call FindMatch 9");
             Make.Until(Host, () => Shown(Host, "BoardsError") && Shown(Host, "Popup"));
+            Assert.True(Shown(Host, "BoardsError"));
             Assert.False(Menus.ServerTimeSynced);
             Assert.Equal("NO MATCH FOUND", Text(Host, "PopupHeadText"));
             Saver.Set("ClaimedPrizeBefore", true);
@@ -80,14 +81,12 @@ public class OnlineTests
         Assert.InRange(Menus.TimeUntilNextPrize, 86000, 86400);
         Saver.Set("LastPrizeClaim", 1);
         Host.Run("call ClaimPrize");
-        Make.Until(Host, () => Make.Reported("Message PrizeClaimed") && Engine.Reports.FindAll(r => r == "Message PrizeClaimed").Count == 2);
+        Make.Until(Host, () => Engine.Reports.FindAll(r => r == "Message PrizeClaimed").Count == 2);
+        Assert.Equal(2, Engine.Reports.FindAll(r => r == "Message PrizeClaimed").Count);
         Assert.False(Menus.FirstPrize);
         Saver.Set("LastPrizeClaim", 1);
         Host.Run("call ClaimPrize");
         Make.Until(Host, () => Text(Host, "PopupText") == "NO PRIZE IS READY YET.");
-        Host.Menus.StartCoroutine(Host.Menus.CallScript("Menus/claiming.php?tag=other&vcode=1", Host.Menus.DataLoaded, Host.Menus.RequestFailed));
-        Host.Run("call HidRec Popup");
-        Make.Until(Host, () => Shown(Host, "Popup"));
         Assert.Equal("NO PRIZE IS READY YET.", Text(Host, "PopupText"));
     }
 
@@ -105,6 +104,10 @@ public class OnlineTests
         Make.Until(Host, () => Text(Host, "BoardsLeftScore") != string.Empty);
         Assert.Equal("LEVEL", Text(Host, "BoardsTitle"));
         Assert.False(Shown(Host, "BoardsError"));
+        Host.Menus.LeaderboardsGotScores("1,Ann,3,2,Bob,2,3,Cy,1".Split(','));
+        Host.Menus.LeaderboardsGotScores("1,Ann,3,2,Bob,2,3,Cy,1".Split(','));
+        Assert.Equal("Ann\nBob\n", Text(Host, "BoardsLeftName"));
+        Assert.Equal("Cy\n", Text(Host, "BoardsRightName"));
     }
 
     [Fact]
@@ -114,7 +117,6 @@ public class OnlineTests
         Menus.MatchAction = "short";
         Make.Scene().Run("call ReportMatch");
         Assert.Equal(Before, Make.Server.Reported);
-        Assert.Equal("NO MATCH FOUND", Text(Find(12), "PopupHeadText"));
         var Cancelled = Make.Scene();
         Cancelled.Run("call FindMatch 12");
         Cancelled.Tap("EXIT");

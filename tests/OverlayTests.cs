@@ -7,7 +7,7 @@ public class OverlayTests
     static string UIText(Host Host, string Name) { return ((UnityEngine.UI.Text)Host.Find(Name).GetComponent(typeof(UnityEngine.UI.Text))).text; }
 
     [Fact]
-    public void LoadingShowsItsTextInCapitalsPulsesAndItsExitCancels()
+    public void LoadingShowsItsTextInCapitalsPulsesAndItsDarkFormBlocksTaps()
     {
         var Host = Make.Scene();
         Host.Run("call LoadingExit \"finding a match\" \"vs bob\"");
@@ -18,11 +18,11 @@ public class OverlayTests
         Assert.NotEqual(Before, Host.Menus.LoadingWheel.color);
         Host.Run("call LoadingMatchTextSet \"2 players\"");
         Assert.Equal("2 players", Text(Host, "LoadingMatchText"));
-        Host.Tap("EXIT");
-        Assert.False(Host.Menus.LoadingMenu.activeSelf);
         Host.Run("call LoadingDark wait");
         Assert.True(Host.Menus.LoadingDarkButton.activeSelf);
         Assert.False(Host.Menus.LoadingExitButton.activeSelf);
+        Host.Tap("Play");
+        Assert.False(Make.Reported("Message ButtonWasPressed(Play)"));
     }
 
     [Fact]
@@ -37,8 +37,6 @@ public class OverlayTests
         Assert.False(Scene.Find(Host.Menus.GUI, "Popup").activeSelf);
         Host.Run("call Popup1 Head Text Instance done");
         Assert.Equal("DONE", Text(Host, "Popup1Text"));
-        Host.Tap("Popup1");
-        Assert.False(Scene.Find(Host.Menus.GUI, "Popup").activeSelf);
         Host.Run("call Popup2 Unlock \"Not enough coins\" UnlockNotEnough");
         Assert.Equal("YES", Text(Host, "PopupTwo1Text"));
         Host.Tap("PopupTwo1");

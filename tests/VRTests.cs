@@ -20,7 +20,7 @@ public class VRTests
     }
 
     [Fact]
-    public void TheGazeLightsAButtonThatATapPressesAndLookingAwayHidesTheDot()
+    public void TheGazeLightsAButtonNotABackgroundThatATapPressesAndLookingAwayHidesTheDot()
     {
         var Host = Make.Scene(VR: true);
         Host.Run("look Options");
@@ -30,6 +30,9 @@ public class VRTests
         Host.Tap("Play");
         Assert.True(Make.Reported("Message ButtonWasPressed(Options)"));
         Assert.False(Make.Reported("Message ButtonWasPressed(Play)"));
+        Host.Run("call Sho Boards");
+        Host.Run("look BoardsImage");
+        Assert.Null(Host.Menus.LitButton);
         Host.Run("look away");
         Assert.Null(Host.Menus.LitButton);
         Assert.False(Host.Menus.VRDot.activeSelf);
