@@ -59,6 +59,7 @@ public class Host
         switch (Words[0])
         {
             case "tap": Tap(Rest[0]); break;
+            case "click": Tap(Rest[0], true); break;
             case "drag": Drag(Rest[0], float.Parse(Rest[1]), float.Parse(Rest[2])); break;
             case "key": Input.KeysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), Rest[0], true)); Frame(); break;
             case "pad": Pad(Rest); break;
@@ -70,7 +71,7 @@ public class Host
             case "look": Look(Rest[0]); break;
             case "show": Console.Write(Show()); break;
             case "quit": Engine.Running = false; break;
-            default: Console.WriteLine("Commands: tap NAME, drag NAME DX DY, key escape, pad X Y | a | b | rt V | off, pause, resume, wait SECONDS, call METHOD ARGS..., set FIELD VALUE, look NAME | away, show, quit"); break;
+            default: Console.WriteLine("Commands: tap NAME, click NAME, drag NAME DX DY, key escape, pad X Y | a | b | rt V | off, pause, resume, wait SECONDS, call METHOD ARGS..., set FIELD VALUE, look NAME | away, show, quit"); break;
         }
     }
 
@@ -106,7 +107,8 @@ public class Host
         Frame();
     }
 
-    public void Tap(string Name)
+    // A tap, or with Mouse a click of the mouse's left button and no touch.
+    public void Tap(string Name, bool Mouse = false)
     {
         var Button = Find(Name);
         if (Button == null) { Console.WriteLine("No " + Name + " is shown"); return; }
@@ -122,9 +124,19 @@ public class Host
         }
         else
         {
+            if (!Menus.IsVR && Button.GetComponent(typeof(GUITexture)) == null) { Console.WriteLine(Name + " is no GUI texture to touch"); return; }
             var At = Menus.IsVR ? Vector2.zero : Centre(Button);
-            Touch(At, Vector2.zero, TouchPhase.Began);
-            Touch(At, Vector2.zero, TouchPhase.Ended);
+            if (Mouse)
+            {
+                Input.mousePosition = At;
+                Input.Mouse.Add(0); Input.MouseDown.Add(0); Frame();
+                Input.Mouse.Remove(0); Input.MouseUp.Add(0); Frame();
+            }
+            else
+            {
+                Touch(At, Vector2.zero, TouchPhase.Began);
+                Touch(At, Vector2.zero, TouchPhase.Ended);
+            }
         }
         Input.touches = new UnityEngine.Touch[0];
         Frames(2);
@@ -135,7 +147,9 @@ public class Host
     // A finger that starts on NAME, moves by DX, DY pixels over ten frames, and lifts.
     public void Drag(string Name, float DX, float DY)
     {
-        var At = Centre(Find(Name));
+        var Button = Find(Name);
+        if (Button == null || Button.GetComponent(typeof(GUITexture)) == null) { Console.WriteLine("No GUI texture " + Name + " is shown"); return; }
+        var At = Centre(Button);
         var Step = new Vector2(DX / 10, DY / 10);
         Touch(At, Vector2.zero, TouchPhase.Began);
         for (var i = 0; i < 10; i++) { At = At + Step; Touch(At, Step, TouchPhase.Moved); }

@@ -211,6 +211,7 @@ public static class Scene
         Menus.VRCrosshairH2 = Child(Menus.VRCrosshairParent, "H2");
         Menus.VRCrosshairV1 = Child(Menus.VRCrosshairParent, "V1");
         Menus.VRCrosshairV2 = Child(Menus.VRCrosshairParent, "V2");
+        foreach (var Line in new[] { Menus.VRCrosshairH1, Menus.VRCrosshairH2, Menus.VRCrosshairV1, Menus.VRCrosshairV2 }) Line.AddComponent(typeof(MeshRenderer));
         Menus.VRPointFont1 = Child(null, "VRPointFont1");
         Menus.VRPointFont2 = Child(null, "VRPointFont2");
         Menus.VRPointFontShadow1 = Child(null, "VRPointFontShadow1");

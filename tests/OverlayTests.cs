@@ -23,6 +23,9 @@ public class OverlayTests
         Assert.False(Host.Menus.LoadingExitButton.activeSelf);
         Host.Tap("Play");
         Assert.False(Make.Reported("Message ButtonWasPressed(Play)"));
+        var UI = Make.Scene(NewUI: true);
+        UI.Run("call LoadingExit \"finding a match\" \"vs bob\"");
+        Assert.Equal("VS BOB", UIText(UI, "LoadingMatchText"));
     }
 
     [Fact]

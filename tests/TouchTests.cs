@@ -27,18 +27,22 @@ public class TouchTests
         var Host = Make.Scene();
         Host.Menus.MuteSounds = true;
         Host.Drag("Play", 0, -300);
+        Host.Run("drag Store 0 10");
+        Host.Run("tap PlayText");
         Assert.False(Make.Reported("Sound: Tap at volume 1"));
         Assert.False(Make.Reported("Message ButtonWasPressed(Play)"));
         Assert.Equal(-1, Host.Menus.TouchOnMenuButton);
     }
 
     [Fact]
-    public void TheFrontMostOfTwoOverlappingButtonsIsPressed()
+    public void TheFrontMostOfTwoOverlappingButtonsIsPressedAndAMouseClickPressesToo()
     {
         var Host = Make.Scene();
         Host.Tap("Help");
         Assert.True(Make.Reported("Message ButtonWasPressed(Help)"));
         Assert.False(Make.Reported("Message ButtonWasPressed(Play)"));
+        Host.Run("click Options");
+        Assert.True(Make.Reported("Message ButtonWasPressed(Options)"));
     }
 
     [Fact]
@@ -103,5 +107,6 @@ public class TouchTests
         Assert.Single(Host.Menus.TouchesAll);
         Host.Tap("Play");
         Assert.True(Make.Reported("Message ButtonWasPressed(Play)"));
+        Host.Run("drag Play 0 10");
     }
 }

@@ -39,6 +39,20 @@ public class VRTests
     }
 
     [Fact]
+    public void GamepadAimingLandsTheCrosshairOnWhatItHitsAndKeepsItsAimAtNothing()
+    {
+        var Host = Make.Scene(VR: true, Pad: true);
+        Host.Run("set GunsModulePresent True");
+        Host.Run("set VRGamepadAiming True");
+        Host.Menus.OVRCameraLeft.rotation = Host.Menus.OVRCameraRight.rotation = Quaternion.Euler(new Vector3(0, 60, 0));
+        Host.Frame();
+        Assert.Equal(1.14f, Host.Menus.VRCrosshairParent.transform.localScale.x, 2);
+        Host.Run("look away");
+        Assert.True(Host.Menus.VRCrosshairParent.transform.forward.z < 0);
+        Assert.Null(Host.Menus.LitButton);
+    }
+
+    [Fact]
     public void AHiddenMenuHidesItsTwins()
     {
         var Host = Make.Scene(VR: true);

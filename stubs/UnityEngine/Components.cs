@@ -1,5 +1,6 @@
 // Stand-in for Unity's built-in components and assets: GUITexture, GUIText, TextMesh, Renderer, Material,
 // textures, audio, Animation, CanvasGroup, Collider, TextAsset, Physics. No renderer: they hold the state.
+// Renderer and Collider are abstract, as in Unity: a MeshRenderer or BoxCollider is added.
 using System;
 using System.Linq;
 
@@ -59,11 +60,13 @@ namespace UnityEngine
         public int fontSize;
     }
 
-    public class Renderer : Component
+    public abstract class Renderer : Component
     {
         public bool enabled = true;
         public Material sharedMaterial = new Material();
     }
+
+    public class MeshRenderer : Renderer { }
 
     public class AudioSource : Behaviour
     {
@@ -86,7 +89,8 @@ namespace UnityEngine
 
     public class CanvasGroup : Component { public bool blocksRaycasts = true; }
     public class CanvasRenderer : Component { }
-    public class Collider : Component { }
+    public abstract class Collider : Component { }
+    public class BoxCollider : Collider { }
 
     public struct RaycastHit
     {

@@ -54,6 +54,7 @@ namespace UnityEngine
 
         public Component AddComponent(Type T)
         {
+            if (T.IsAbstract) { Debug.LogError("Can't add component '" + T.Name + "' to " + name + " because it is abstract"); return null; }
             var Added = (Component)Activator.CreateInstance(T);
             Added.gameObject = this;
             if (Added is Transform NewTransform)

@@ -26,7 +26,7 @@ public partial class Menus : MonoBehaviour
         }
 
         //Create a new variable for the touches
-        MouseTouched = false;
+        MouseTouched = Input.touchCount == 0 && (Input.GetMouseButton(0) || Input.GetMouseButtonUp(0));
         TouchCountLastFrame = Input.touchCount;
         if (!(MouseTouched))
             Touches = new CustomTouch[Input.touchCount];

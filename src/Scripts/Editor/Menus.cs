@@ -156,7 +156,7 @@ public virtual void LateUpdate (){
 						VRCrosshairParent.transform.rotation=Quaternion.RotateTowards(this.transform.rotation,CrosshairRotationLastFrame,31);//at 16 you'd flip over vertically about 60% of the way seconds until its 90 degrees away from the camera. this value is determined by how much input needed setting it to 31 means you'd have to hold it down in only just above the horizontal to fully finish the curve added to crosshairrotation on lookat by the end of its rotation downwards, as a throttle for movement speed
 						var GamepadRay=new Ray((OVRCameraLeft.position+OVRCameraRight.position)/2,VRCrosshairParent.transform.forward);
 						var GamepadHit=new RaycastHit();
-						if (Physics.Raycast(GamepadRay, out GamepadHit, Mathf.Infinity) && hit3.collider.gameObject.layer!=7){
+						if (Physics.Raycast(GamepadRay, out GamepadHit, Mathf.Infinity) && GamepadHit.collider.gameObject.layer!=7){
 							//needed for smoothest movement towards and away from distant objects. 3d object distance - occasional aiming failure
 							vrlaserdistance=Vector3.Distance(this.transform.position,GamepadHit.point);
 							VRCrosshairParent.transform.localScale=Vector3.one*vrlaserdistance; //scales with distance so it appears a fixed size
@@ -186,7 +186,7 @@ public virtual void LateUpdate (){
 							VerFlip=-1;
 						}
 						CrosshairRotationLastFrame=VRCrosshairParent.transform.rotation*Quaternion.Euler(new Vector3(Mathf.Pow(ControllerAxis(3),2) * HorFlip * 0.7f,Mathf.Pow(ControllerAxis(2),2) * VerFlip * 0.7f, 0));
-						VRCrosshairParent.transform.LookAt(GamepadHit.point,this.transform.up);
+						if (GamepadHit.collider) VRCrosshairParent.transform.LookAt(GamepadHit.point,this.transform.up); //aimed at nothing: keeps the aimed direction
 					}
 				}
 				VRPointFont1.transform.position=VRPointFontPosition1;
@@ -273,10 +273,17 @@ public virtual void LoadingExit(string TheText){
    StartCoroutine(CycleWheel());
 }
 public virtual void LoadingExit(string TheText, string MatchText){
+  if (NewUI!=null){
+  		LoadingButton.interactable=true;
+  		LoadingImage.enabled=true;
+  		LoadingTextUI.text=TheText.ToUpper();
+      	LoadingMatchTextUI.text=MatchText.ToUpper();
+  } else {
   LoadingExitButton.SetActive(true);
   LoadingDarkButton.SetActive(false);
   LoadingText.text=TheText.ToUpper();
   LoadingMatchText.text=MatchText.ToUpper();
+  }
   StartCoroutine(CycleWheel());
 }
 public virtual void LoadingMatchTextSet(string TheText){
@@ -442,8 +449,8 @@ public virtual void VRSetup (){
 	for (var Counter=0;Counter<GUITextures.Length;Counter++){
 		GUITextureParents[Counter]=GUITextures[Counter].transform.parent.gameObject;
 		GUITextures3D[Counter]=new GameObject(GUITextures[Counter].name+"3D");
-		GUITextures3D[Counter].AddComponent(typeof(Renderer));
-		GUITextures3D[Counter].AddComponent(typeof(Collider));
+		GUITextures3D[Counter].AddComponent(typeof(MeshRenderer));
+		GUITextures3D[Counter].AddComponent(typeof(BoxCollider));
 		if (System.Array.IndexOf(Buttons,GUITextures[Counter].gameObject)>=0) GUITextures3D[Counter].layer=7;
 		GUITextures3D[Counter].transform.parent=GUI3D.transform;
 	}
@@ -455,7 +462,7 @@ public virtual void VRSetup (){
 		GUITextParents[Counter]=GUITexts[Counter].transform.parent.gameObject;
 		GUITexts3D[Counter]=new GameObject(GUITexts[Counter].name+"3D");
 		GUITextsMeshes3D[Counter]=(TextMesh)GUITexts3D[Counter].AddComponent(typeof(TextMesh));
-		GUITexts3D[Counter].AddComponent(typeof(Renderer));
+		GUITexts3D[Counter].AddComponent(typeof(MeshRenderer));
 		GUITexts3D[Counter].transform.parent=GUI3D.transform;
 	}
 }

@@ -892,7 +892,7 @@ public partial class Menus : MonoBehaviour
 	public virtual void VRSetupFade(  )
 	{
 		VRFade = new GameObject("VRFade");
-		VRFade.AddComponent(typeof(Renderer));
+		VRFade.AddComponent(typeof(MeshRenderer));
 		if(GUI3D != null)
 		{
 			VRFade.transform.parent = GUI3D.transform;
