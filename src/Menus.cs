@@ -6,9 +6,9 @@ using Random = UnityEngine.Random;
 
 public partial class Menus : MonoBehaviour
 {
-    internal sealed partial class ec : Boo.Lang.GenericGenerator<object>
+    internal sealed partial class ControllerNavigationGenerator : Boo.Lang.GenericGenerator<object>
     {
-        internal sealed partial class ed : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+        internal sealed partial class ControllerNavigationEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
         {
             public override bool MoveNext()
             {
@@ -21,134 +21,134 @@ public partial class Menus : MonoBehaviour
                     return false;
                 }
 
-                if (!(ControllerAxis(5) >= 0.1f)) ze.TriggerLeftReleased = true;
-                if (!(ControllerAxis(4) >= 0.1f)) ze.TriggerRightReleased = true;
+                if (!(ControllerAxis(5) >= 0.1f)) self.TriggerLeftReleased = true;
+                if (!(ControllerAxis(4) >= 0.1f)) self.TriggerRightReleased = true;
                 if (!IsVR)
                 {
-                    if (!(Mathf.Abs(ControllerAxis(1)) <= 0.5f) && !ze.ShiftedY || !(Mathf.Abs(ControllerAxis(0)) <= 0.5f) && !ze.ShiftedX)
+                    if (!(Mathf.Abs(ControllerAxis(1)) <= 0.5f) && !self.ShiftedY || !(Mathf.Abs(ControllerAxis(0)) <= 0.5f) && !self.ShiftedX)
                     {
-                        yx = 0;
-                        yy = 0;
-                        if (!(ControllerAxis(1) <= 0.5f)) yy = -1;
-                        else if (!(ControllerAxis(1) >= -0.5f)) yy = 1;
-                        if (!(ControllerAxis(0) <= 0.5f)) yx = 1;
-                        else if (!(ControllerAxis(0) >= -0.5f)) yx = -1;
-                        if (yy != 0) ze.ShiftedY = true;
-                        if (yx != 0) ze.ShiftedX = true;
-                        if (ze.ChosenButton == null)
+                        directionX = 0;
+                        directionY = 0;
+                        if (!(ControllerAxis(1) <= 0.5f)) directionY = -1;
+                        else if (!(ControllerAxis(1) >= -0.5f)) directionY = 1;
+                        if (!(ControllerAxis(0) <= 0.5f)) directionX = 1;
+                        else if (!(ControllerAxis(0) >= -0.5f)) directionX = -1;
+                        if (directionY != 0) self.ShiftedY = true;
+                        if (directionX != 0) self.ShiftedX = true;
+                        if (self.ChosenButton == null)
                         {
-                            if (yy == -1) ze.CurrentY = 999999;
-                            else if (yy == 1) ze.CurrentY = -999999;
-                            if (yx == -1) ze.CurrentX = 999999;
-                            else if (yx == 1) ze.CurrentX = -999999;
+                            if (directionY == -1) self.CurrentY = 999999;
+                            else if (directionY == 1) self.CurrentY = -999999;
+                            if (directionX == -1) self.CurrentX = 999999;
+                            else if (directionX == 1) self.CurrentX = -999999;
                         }
 
-                        if (yy == -1 || yy == 1)
+                        if (directionY == -1 || directionY == 1)
                         {
-                            yz = new List<GameObject>();
-                            for (za = 0; za < ze.Buttons.Length; za++)
-                                if (ze.Buttons[za].activeInHierarchy &&
-                                    ((GUITexture) ze.Buttons[za].GetComponent(typeof(GUITexture))).enabled &&
-                                    ze.Buttons[za] != ze.ChosenButton)
+                            candidates = new List<GameObject>();
+                            for (index = 0; index < self.Buttons.Length; index++)
+                                if (self.Buttons[index].activeInHierarchy &&
+                                    ((GUITexture) self.Buttons[index].GetComponent(typeof(GUITexture))).enabled &&
+                                    self.Buttons[index] != self.ChosenButton)
                                 {
-                                    if (yy != -1 || !(((GUITexture) ze.Buttons[za].GetComponent(typeof(GUITexture)))
-                                            .pixelInset.y < ze.CurrentY))
-                                        if (yy != 1 || ((GUITexture) ze.Buttons[za]
+                                    if (directionY != -1 || !(((GUITexture) self.Buttons[index].GetComponent(typeof(GUITexture)))
+                                            .pixelInset.y < self.CurrentY))
+                                        if (directionY != 1 || ((GUITexture) self.Buttons[index]
                                                 .GetComponent(typeof(GUITexture))).pixelInset.y <=
-                                            ze.CurrentY)
+                                            self.CurrentY)
                                             continue;
-                                    yz.Add(ze.Buttons[za]);
+                                    candidates.Add(self.Buttons[index]);
                                 }
 
-                            zb = null;
-                            if (yy == -1) zc = -99999;
-                            else zc = 99999;
-                            zd = 99999;
-                            if (ze.ChosenButton != null)
-                                for (za = 0; za < yz.Count; za++)
-                                    if (!(Mathf.Abs(((GUITexture) yz[za].GetComponent(typeof(GUITexture)))
+                            nextButton = null;
+                            if (directionY == -1) nearestPosition = -99999;
+                            else nearestPosition = 99999;
+                            smallestOffset = 99999;
+                            if (self.ChosenButton != null)
+                                for (index = 0; index < candidates.Count; index++)
+                                    if (!(Mathf.Abs(((GUITexture) candidates[index].GetComponent(typeof(GUITexture)))
                                             .pixelInset.x -
-                                        ((GUITexture) ze.ChosenButton.GetComponent(typeof(GUITexture)))
-                                        .pixelInset.x) >= zd))
-                                        zd = Mathf.Abs(((GUITexture) yz[za]
+                                        ((GUITexture) self.ChosenButton.GetComponent(typeof(GUITexture)))
+                                        .pixelInset.x) >= smallestOffset))
+                                        smallestOffset = Mathf.Abs(((GUITexture) candidates[index]
                                                 .GetComponent(typeof(GUITexture))).pixelInset.x -
-                                            ((GUITexture) ze.ChosenButton.GetComponent(typeof(GUITexture)))
+                                            ((GUITexture) self.ChosenButton.GetComponent(typeof(GUITexture)))
                                             .pixelInset.x);
-                            for (za = 0; za < yz.Count; za++)
+                            for (index = 0; index < candidates.Count; index++)
                             {
-                                if (!(ze.ChosenButton == null))
-                                    if (Mathf.Abs(((GUITexture) yz[za].GetComponent(typeof(GUITexture)))
-                                            .pixelInset.x - ((GUITexture) ze.ChosenButton
+                                if (!(self.ChosenButton == null))
+                                    if (Mathf.Abs(((GUITexture) candidates[index].GetComponent(typeof(GUITexture)))
+                                            .pixelInset.x - ((GUITexture) self.ChosenButton
                                             .GetComponent(typeof(GUITexture))).pixelInset.x) >=
-                                        zd + 5 * Settings.Scale)
+                                        smallestOffset + 5 * Settings.Scale)
                                         continue;
-                                if (yy != -1 || !(((GUITexture) yz[za].GetComponent(typeof(GUITexture)))
-                                        .pixelInset.y > zc))
-                                    if (yy != 1 || !(((GUITexture) yz[za].GetComponent(typeof(GUITexture)))
-                                            .pixelInset.y < zc))
+                                if (directionY != -1 || !(((GUITexture) candidates[index].GetComponent(typeof(GUITexture)))
+                                        .pixelInset.y > nearestPosition))
+                                    if (directionY != 1 || !(((GUITexture) candidates[index].GetComponent(typeof(GUITexture)))
+                                            .pixelInset.y < nearestPosition))
                                         continue;
-                                zc = ((GUITexture) yz[za].GetComponent(typeof(GUITexture))).pixelInset.y;
-                                zb = yz[za];
+                                nearestPosition = ((GUITexture) candidates[index].GetComponent(typeof(GUITexture))).pixelInset.y;
+                                nextButton = candidates[index];
                             }
 
-                            if (zb != null) ze.HighlightButton(zb);
+                            if (nextButton != null) self.HighlightButton(nextButton);
                         }
 
-                        if (yx == -1 || yx == 1)
+                        if (directionX == -1 || directionX == 1)
                         {
-                            yz = new List<GameObject>();
-                            for (za = 0; za < ze.Buttons.Length; za++)
-                                if (ze.Buttons[za].activeInHierarchy &&
-                                    ((GUITexture) ze.Buttons[za].GetComponent(typeof(GUITexture))).enabled &&
-                                    ze.Buttons[za] != ze.ChosenButton)
+                            candidates = new List<GameObject>();
+                            for (index = 0; index < self.Buttons.Length; index++)
+                                if (self.Buttons[index].activeInHierarchy &&
+                                    ((GUITexture) self.Buttons[index].GetComponent(typeof(GUITexture))).enabled &&
+                                    self.Buttons[index] != self.ChosenButton)
                                 {
-                                    if (yx != -1 || !(((GUITexture) ze.Buttons[za].GetComponent(typeof(GUITexture)))
-                                            .pixelInset.x < ze.CurrentX))
-                                        if (yx != 1 || ((GUITexture) ze.Buttons[za]
+                                    if (directionX != -1 || !(((GUITexture) self.Buttons[index].GetComponent(typeof(GUITexture)))
+                                            .pixelInset.x < self.CurrentX))
+                                        if (directionX != 1 || ((GUITexture) self.Buttons[index]
                                                 .GetComponent(typeof(GUITexture))).pixelInset.x <=
-                                            ze.CurrentX)
+                                            self.CurrentX)
                                             continue;
-                                    yz.Add(ze.Buttons[za]);
+                                    candidates.Add(self.Buttons[index]);
                                 }
 
-                            zb = null;
-                            if (yx == -1) zc = -99999;
-                            else zc = 99999;
-                            zd = 99999;
-                            if (ze.ChosenButton != null)
-                                for (za = 0; za < yz.Count; za++)
-                                    if (!(Mathf.Abs(((GUITexture) yz[za].GetComponent(typeof(GUITexture)))
+                            nextButton = null;
+                            if (directionX == -1) nearestPosition = -99999;
+                            else nearestPosition = 99999;
+                            smallestOffset = 99999;
+                            if (self.ChosenButton != null)
+                                for (index = 0; index < candidates.Count; index++)
+                                    if (!(Mathf.Abs(((GUITexture) candidates[index].GetComponent(typeof(GUITexture)))
                                             .pixelInset.y -
-                                        ((GUITexture) ze.ChosenButton.GetComponent(typeof(GUITexture)))
-                                        .pixelInset.y) >= zd))
-                                        zd = Mathf.Abs(((GUITexture) yz[za]
+                                        ((GUITexture) self.ChosenButton.GetComponent(typeof(GUITexture)))
+                                        .pixelInset.y) >= smallestOffset))
+                                        smallestOffset = Mathf.Abs(((GUITexture) candidates[index]
                                                 .GetComponent(typeof(GUITexture))).pixelInset.y -
-                                            ((GUITexture) ze.ChosenButton.GetComponent(typeof(GUITexture)))
+                                            ((GUITexture) self.ChosenButton.GetComponent(typeof(GUITexture)))
                                             .pixelInset.y);
-                            for (za = 0; za < yz.Count; za++)
+                            for (index = 0; index < candidates.Count; index++)
                             {
-                                if (!(ze.ChosenButton == null))
-                                    if (Mathf.Abs(((GUITexture) yz[za].GetComponent(typeof(GUITexture)))
-                                            .pixelInset.y - ((GUITexture) ze.ChosenButton
+                                if (!(self.ChosenButton == null))
+                                    if (Mathf.Abs(((GUITexture) candidates[index].GetComponent(typeof(GUITexture)))
+                                            .pixelInset.y - ((GUITexture) self.ChosenButton
                                             .GetComponent(typeof(GUITexture))).pixelInset.y) >=
-                                        zd + 5 * Settings.Scale)
+                                        smallestOffset + 5 * Settings.Scale)
                                         continue;
-                                if (yx != -1 || !(((GUITexture) yz[za].GetComponent(typeof(GUITexture)))
-                                        .pixelInset.x > zc))
-                                    if (yx != 1 || !(((GUITexture) yz[za].GetComponent(typeof(GUITexture)))
-                                            .pixelInset.x < zc))
+                                if (directionX != -1 || !(((GUITexture) candidates[index].GetComponent(typeof(GUITexture)))
+                                        .pixelInset.x > nearestPosition))
+                                    if (directionX != 1 || !(((GUITexture) candidates[index].GetComponent(typeof(GUITexture)))
+                                            .pixelInset.x < nearestPosition))
                                         continue;
-                                zc = ((GUITexture) yz[za].GetComponent(typeof(GUITexture))).pixelInset.x;
-                                zb = yz[za];
+                                nearestPosition = ((GUITexture) candidates[index].GetComponent(typeof(GUITexture))).pixelInset.x;
+                                nextButton = candidates[index];
                             }
 
-                            if (zb != null) ze.HighlightButton(zb);
-                            ze.HighlightButton(ze.ControllerHighestButton());
+                            if (nextButton != null) self.HighlightButton(nextButton);
+                            self.HighlightButton(self.ControllerHighestButton());
                         }
                     }
 
-                    if (ze.ShiftedY && !(Mathf.Abs(ControllerAxis(1)) >= 0.4f)) ze.ShiftedY = false;
-                    if (ze.ShiftedX && !(Mathf.Abs(ControllerAxis(0)) >= 0.4f)) ze.ShiftedX = false;
+                    if (self.ShiftedY && !(Mathf.Abs(ControllerAxis(1)) >= 0.4f)) self.ShiftedY = false;
+                    if (self.ShiftedX && !(Mathf.Abs(ControllerAxis(0)) >= 0.4f)) self.ShiftedX = false;
                 }
 
                 return YieldDefault(2);
@@ -805,27 +805,27 @@ public partial class Menus : MonoBehaviour
     [Serializable]
     internal sealed partial class gk : Boo.Lang.GenericGenerator<object>
     {
-        internal Menus afa;
+        internal Menus self;
 
         [Serializable]
         internal sealed partial class gl : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
         {
-            internal Menus afb;
+            internal Menus self;
 
             public gl(Menus self_)
             {
-                afb = self_;
+                self = self_;
             }
         }
 
         public gk(Menus self_)
         {
-            afa = self_;
+            self = self_;
         }
 
         public override IEnumerator<object> GetEnumerator()
         {
-            return new gl(afa);
+            return new gl(self);
         }
     }
     public static Menus Menu;
@@ -845,7 +845,7 @@ public partial class Menus : MonoBehaviour
         InitializeAudio();
         InitializeIAP();
         InitializePush();
-        StartCoroutine(new ec(this).GetEnumerator());
+        StartCoroutine(new ControllerNavigationGenerator(this).GetEnumerator());
         StartCoroutine(AdCache());
         StartCoroutine(ServerTime(false));
     }
@@ -1094,34 +1094,34 @@ public partial class Menus : MonoBehaviour
             RematchResponse = 2;
     }
 
-    internal sealed partial class ec
+    internal sealed partial class ControllerNavigationGenerator
     {
-        internal Menus ze;
+        internal Menus self;
 
-        public ec(Menus self_)
+        public ControllerNavigationGenerator(Menus self_)
         {
-            ze = self_;
+            self = self_;
         }
 
         public override IEnumerator<object> GetEnumerator()
         {
-            return new ed(ze);
+            return new ControllerNavigationEnumerator(self);
         }
 
-        internal sealed partial class ed
+        internal sealed partial class ControllerNavigationEnumerator
         {
-            internal int yx;
-            internal int yy;
-            internal List<GameObject> yz;
-            internal int za;
-            internal GameObject zb;
-            internal float zc;
-            internal float zd;
-            internal Menus ze;
+            internal int directionX;
+            internal int directionY;
+            internal List<GameObject> candidates;
+            internal int index;
+            internal GameObject nextButton;
+            internal float nearestPosition;
+            internal float smallestOffset;
+            internal Menus self;
 
-            public ed(Menus self_)
+            public ControllerNavigationEnumerator(Menus self_)
             {
-                ze = self_;
+                self = self_;
             }
         }
     }
