@@ -1,6 +1,4 @@
-// Stand-in for Boo.Lang and Boo.Lang.Runtime: the generator base classes that the compiled UnityScript coroutines
-// derive from, and the runtime helpers they call.
-using System;
+// Stand-in for Boo.Lang: the generator base classes that the compiled UnityScript coroutines derive from.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -33,16 +31,5 @@ namespace Boo.Lang
         {
             return Yield(State, default(T));
         }
-    }
-}
-
-namespace Boo.Lang.Runtime
-{
-    public static class RuntimeServices
-    {
-        public static bool EqualityOperator(object A, object B) { return Equals(A, B); }
-        public static float UnboxSingle(object Value) { return Convert.ToSingle(Value); }
-        public static string op_Addition(string A, string B) { return A + B; }
-        public static object Coerce(object Value, Type T) { return T.IsInstanceOfType(Value) ? Value : Convert.ChangeType(Value, T); }
     }
 }

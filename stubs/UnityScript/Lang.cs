@@ -1,4 +1,4 @@
-// Stand-in for UnityScript.Lang: the dynamic Array and the runtime helpers of compiled UnityScript.
+// Stand-in for UnityScript.Lang: the dynamic Array of compiled UnityScript.
 using System.Collections;
 
 namespace UnityScript.Lang
@@ -8,11 +8,5 @@ namespace UnityScript.Lang
         public Array(params object[] Items) : base(Items) { }
         public int length { get { return Count; } }
         public static implicit operator Array(System.Array Items) { var Made = new Array(); foreach (var Item in Items) Made.Add(Item); return Made; }
-    }
-
-    public static class UnityRuntimeServices
-    {
-        public static IEnumerator GetEnumerator(object Items) { return ((IEnumerable)Items).GetEnumerator(); }
-        public static void Update(IEnumerator Enumerator, object Value) { }
     }
 }

@@ -8,7 +8,6 @@ using UnityEngine.Advertisements;
 using Unibill;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 public partial class Menus : MonoBehaviour
@@ -354,7 +353,7 @@ public partial class Menus : MonoBehaviour
 	{
 		if(NewUI)
 		{
-			Menu.Popup(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Loc.L("RateHead"), " "), Loc.L("RateBody")),new Callback(this.NewRate));
+			Menu.Popup(Loc.L("RateHead")+" "+Loc.L("RateBody"),new Callback(this.NewRate));
 		}
 		else
 		{
@@ -399,23 +398,14 @@ public partial class Menus : MonoBehaviour
 		}
 		if(NewUI != null)
 		{
-			IEnumerator ChildEnumerator;
-			ChildEnumerator=UnityRuntimeServices.GetEnumerator(NewUI.transform);
-			while(ChildEnumerator.MoveNext())
+			foreach(Transform Child in NewUI.transform)
 			{
-				object Item = ChildEnumerator.Current;
-				if( ! (Item is Transform))
-				{
-					Item = RuntimeServices.Coerce(Item,typeof(Transform));
-				}
-				Transform Child=(Transform)Item;
 				if(Child.tag!="SafeAreaSkip")
 				{
 					if(Child!=FadeImage.transform)
 					{
 						UnityEngine.Rect SafeArea=ScreenSafeArea;
 						RectTransform Rect=(RectTransform)Child.GetComponent(typeof(RectTransform));
-						UnityRuntimeServices.Update(ChildEnumerator,Child);
 						Vector2 MinAnchor=SafeArea.position;
 						Vector2 MaxAnchor=SafeArea.position+SafeArea.size;
 						MinAnchor.x/=Screen.width;
@@ -715,7 +705,7 @@ public partial class Menus : MonoBehaviour
 		IsARestore=false;
 		StartCoroutine(AdHold());
 		BeginTransaction();
-		string ProductID=Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(App.BundleID, "."), ItemID);
+		string ProductID=App.BundleID+"."+ItemID;
 		Unibiller.initiatePurchase(ProductID,"");
 	}
 
@@ -751,12 +741,12 @@ public partial class Menus : MonoBehaviour
 		Saver.Save();
 		if(PublishingPurchaseReceiver!=null)
 		{
-			string Product=Regex.Replace(Item.Id,Boo.Lang.Runtime.RuntimeServices.op_Addition(App.BundleID, "."),String.Empty);
+			string Product=Regex.Replace(Item.Id,App.BundleID+".",String.Empty);
 			PublishingPurchaseReceiver.SendMessage("CompletePurchase",Product);
 		}
 		else
 		{
-			string Product=Regex.Replace(Item.Id,Boo.Lang.Runtime.RuntimeServices.op_Addition(App.BundleID, "."),String.Empty);
+			string Product=Regex.Replace(Item.Id,App.BundleID+".",String.Empty);
 			SendMessage("CompletePurchase",Product);
 		}
 		Hid("Loading");
@@ -796,13 +786,13 @@ public partial class Menus : MonoBehaviour
 
 	public virtual string PurchasableItemCost(  string ItemID  ) 
 	{
-		string ProductID=Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(App.BundleID, "."), ItemID);
+		string ProductID=App.BundleID+"."+ItemID;
 		if(Unibiller.GetPurchasableItemById(ProductID)==null)
 		{
 			ProductID=ItemID;
 			if(Unibiller.GetPurchasableItemById(ProductID)==null)
 			{
-				Debug.LogError(Boo.Lang.Runtime.RuntimeServices.op_Addition("Couldn't find purchaseableitem with ID ", ProductID));
+				Debug.LogError("Couldn't find purchaseableitem with ID "+ProductID);
 				return String.Empty;
 			}
 		}
@@ -822,26 +812,15 @@ public partial class Menus : MonoBehaviour
 		if(AndroidStorefront()==AndroidStorefronts.Google&&MoreApp.BundleIDGoogle==String.Empty|| AndroidStorefront()==AndroidStorefronts.Amazon&&MoreApp.BundleIDAmazon==String.Empty)
 		{
 			TheObject.color=new Color(0.2f,0.2f,0.2f,0.5f);
-			IEnumerator ChildEnumerator;
-			ChildEnumerator=UnityRuntimeServices.GetEnumerator(TheObject.transform);
-			while(ChildEnumerator.MoveNext())
+			foreach(Transform Child in TheObject.transform)
 			{
-				object Item = ChildEnumerator.Current;
-				if( ! (Item is Transform))
-				{
-					Item = RuntimeServices.Coerce(Item,typeof(Transform));
-				}
-				Transform Child=(Transform)Item;
-				float Val2=0.9f;
 				Color Col=((GUIText)Child.GetComponent(typeof(GUIText))).material.color;
-				Col.a=Val2;
+				Col.a=0.9f;
 				((GUIText)Child.GetComponent(typeof(GUIText))).material.color=Col;
-				UnityRuntimeServices.Update(ChildEnumerator,Child);
 				Child.gameObject.SetActive(true);
-				UnityRuntimeServices.Update(ChildEnumerator,Child);
 			}
 		}
-		return Boo.Lang.Runtime.RuntimeServices.op_Addition("More", App.MoreApps[int.Parse(Val)].ImageName);
+		return "More"+App.MoreApps[int.Parse(Val)].ImageName;
 	}
 
 	//Popup state

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 using HeyzapAds = Heyzap.HeyzapAds;
 
@@ -117,7 +116,7 @@ public partial class Menus : MonoBehaviour
 
 
 
-                if (t.phase == TouchPhase.Ended && !(RuntimeServices.EqualityOperator(ActiveButtonsLastFrame, null)))
+                if (t.phase == TouchPhase.Ended && ActiveButtonsLastFrame != null)
                 {
                     for (var i2 = 0; i2 < ActiveButtonsLastFrame.Length; i2++)
                         if (ActiveButtonsLastFrame[i2].TouchID == TouchID)
@@ -143,7 +142,7 @@ public partial class Menus : MonoBehaviour
             for (var i2 = 0; i2 < Touches.Length; i2++)
                 if (Touches[i2].phase == TouchPhase.Began)
                 {
-                    if ((!(RuntimeServices.EqualityOperator(Keyboard, null)) && Keyboard.active == Start))
+                    if ((Keyboard != null && Keyboard.active == Start))
                         Keyboard.active = false;
                     if (KeyboardRestrictTouch)
                     {
@@ -205,7 +204,7 @@ public partial class Menus : MonoBehaviour
                             GameObject FrontMostObject = null;
                             int i2;
                             for (i2 = 0; i2 < TotalCount; i2++)
-                                if (RuntimeServices.EqualityOperator(FrontMostObject, null))
+                                if (FrontMostObject == null)
                                     FrontMostObject = TempGameObjects[i2];
                                 else
                                     if (!(TempGameObjects[i2].transform.position.z <= FrontMostObject.transform.position.z))
@@ -216,7 +215,7 @@ public partial class Menus : MonoBehaviour
                                 TouchOnMenuButton = theTouch.fingerId;
                                 RemoveTouch(theTouch);
                                 ActiveScroll = Scrolls[ScrollSlot];
-                                ActiveScrollLimit = RuntimeServices.UnboxSingle(ScrollsLimitArray[ScrollSlot]);
+                                ActiveScrollLimit = ScrollsLimitArray[ScrollSlot];
                                 CurrentScrollHorizontal = ScrollsDirection[ScrollSlot];
                                 Inertia = 0;
                                 StopCoroutine("ScrollInertia");
