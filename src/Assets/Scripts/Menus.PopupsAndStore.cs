@@ -374,7 +374,7 @@ public partial class Menus : MonoBehaviour
 			FadeImage=(Image)Fade.AddComponent(typeof(Image));
 			Fade.transform.localScale=Vector3.one;
 			Fade.transform.localRotation=UnityEngine.Quaternion.identity;
-			Fade.transform.localPosition=new Vector3(0,0,(float)NewUIFadeDepth);
+			Fade.transform.localPosition=new Vector3(0,0,NewUIFadeDepth);
 			(Fade.GetComponent(typeof(RectTransform))as RectTransform).anchorMin=Vector2.zero;
 			(Fade.GetComponent(typeof(RectTransform))as RectTransform).anchorMax=Vector2.one;
 			(Fade.GetComponent(typeof(RectTransform))as RectTransform).sizeDelta=Vector2.zero;
@@ -385,7 +385,7 @@ public partial class Menus : MonoBehaviour
 		else
 		{
 			Fade.layer=GUI.layer;
-			Fade.transform.position=new Vector3(0,0,(float)FadeDepth);
+			Fade.transform.position=new Vector3(0,0,FadeDepth);
 			Fade.transform.localScale=new Vector3(0,0,1);
 			Fade.transform.parent=GUI.transform;
 			FadeTexture=(GUITexture)Fade.AddComponent(typeof(GUITexture));
@@ -657,8 +657,7 @@ public partial class Menus : MonoBehaviour
 		Unibiller.onTransactionsRestored+=TransactionsRestored;
 		Unibiller.onBillerReady+=UnibillReady;
 		List<ProductDefinition> definitions = new List<ProductDefinition>();
-		int Counter = default (int);
-		for (;Counter < App.IAPProducts.Count;Counter++)
+		for (int Counter = 0;Counter < App.IAPProducts.Count;Counter++)
 		{
 			string ProductID=App.IAPProducts[Counter].iOSID;
 			if(AndroidStorefront() == AndroidStorefronts.Google)
@@ -756,7 +755,7 @@ public partial class Menus : MonoBehaviour
 	{
 		if(PlatformUsesOwnNotifications==false)
 		{
-			if(Event.Reason==(PurchaseFailureReason)5)
+			if(Event.Reason==PurchaseFailureReason.USER_CANCELLED)
 			{
 				Popup(Loc.L("PurchaseCancelled"),Loc.L("TryLater"));
 			}
@@ -805,8 +804,8 @@ public partial class Menus : MonoBehaviour
 
 	public virtual string ProcessMoreImage(  GUITexture TheObject  ) 
 	{
-		UnityScript.Lang.Array Array=(UnityScript.Lang.Array)((System.Array)TheObject.name.Split(new char[]{(char)32, }));
-		string Name=((object)Array[0]).ToString();
+		UnityScript.Lang.Array Array=TheObject.name.Split(' ');
+		string Name=Array[0].ToString();
 		string Val=Name.Substring(Name.Length-1,1);
 		MoreApp MoreApp=App.MoreApps[int.Parse(Val)];
 		if(AndroidStorefront()==AndroidStorefronts.Google&&MoreApp.BundleIDGoogle==String.Empty|| AndroidStorefront()==AndroidStorefronts.Amazon&&MoreApp.BundleIDAmazon==String.Empty)
