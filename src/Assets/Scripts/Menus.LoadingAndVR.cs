@@ -86,13 +86,13 @@ public virtual void LateUpdate (){
             if (GunsModulePresent && !VRDot.activeInHierarchy && GunsCrosshairH1.enabled && GunsCrosshairH1.gameObject.activeInHierarchy && IsController && VRGamepadAiming){
                 ControllerRay=new Ray((OVRCameraLeft.position+OVRCameraRight.position)/2, VRCrosshairParent.transform.forward);
             }
-			var hit3 = new RaycastHit();
+			var ControllerHit = new RaycastHit();
 			var RayLength=Mathf.Infinity;
 			if (UseVRDot){
 				RayLength=12.0f; //fixed length for gaze pointer
 			}
-			if (Physics.Raycast(ControllerRay, out hit3, RayLength)){ //whether looking at a 3d object for vrdot crosshair
-				if (hit3.collider.gameObject.layer==7){ //button
+			if (Physics.Raycast(ControllerRay, out ControllerHit, RayLength)){ //whether looking at a 3d object for vrdot crosshair
+				if (ControllerHit.collider.gameObject.layer==7){ //button
 					GunsCast=true;
 				} else {
 					LaserCast=true;
@@ -112,10 +112,10 @@ public virtual void LateUpdate (){
 						}
 					}
 				} else {
-					VRDot.transform.position=hit3.point; //for synchrony when object has been hit
+					VRDot.transform.position=ControllerHit.point; //for synchrony when object has been hit
 				}
 				if (GunsCast){
-					LitButton=hit3.collider.gameObject;
+					LitButton=ControllerHit.collider.gameObject;
 					for (var Counter=0;Counter<GUITextures3D.Length;Counter++){ //textures (buttons, HUD images)
 						if (GUITextures3D[Counter]==LitButton){
 							HighlightButton(GUITextures[Counter].gameObject);
@@ -130,12 +130,12 @@ public virtual void LateUpdate (){
 			}
 			if (GunsModulePresent && !VRDot.activeInHierarchy){ //vr gun crosshair
 				if (GunsCrosshairH1.enabled && GunsCrosshairH1.gameObject.activeInHierarchy){ //on and off
-					var vrlaserdistance= Vector3.Distance(this.transform.position,hit3.point);
+					var vrlaserdistance= Vector3.Distance(this.transform.position,ControllerHit.point);
 					VRCrosshairParent.SetActive(true);
 					if (!IsController || !VRGamepadAiming){
 						VRCrosshairParent.transform.rotation=this.transform.rotation;
 						if (LaserCast){
-							VRCrosshairParent.transform.position=hit3.point;
+							VRCrosshairParent.transform.position=ControllerHit.point;
 							VRCrosshairParent.transform.localScale=Vector3.one*vrlaserdistance; //scales with distance so it appears a fixed size
 							var PositionH1=VRCrosshairH1.transform.localPosition; PositionH1.z=0; VRCrosshairH1.transform.localPosition=PositionH1; //it will float in front otherwise //have to apply position here otherwise it just doesn't work
 							var PositionH2=VRCrosshairH2.transform.localPosition; PositionH2.z=0; VRCrosshairH2.transform.localPosition=PositionH2;
@@ -200,13 +200,13 @@ public virtual void LateUpdate (){
 				VRPointFont2.transform.localScale=Vector3.one*Vector3.Distance(this.transform.position,VRPointFontPosition2)*0.01f*Distance; //scales with distance so it appears a fixed size
 				VRPointFontShadow2.transform.localScale=Vector3.one*Vector3.Distance(this.transform.position,VRPointFontPosition2)*0.01f*Distance; //scales with distance so it appears a fixed size
 				if (VRGunsReloadShoot.gameObject.activeInHierarchy){ //cueball making object
-					VRGunsReloadShoot.transform.position=hit3.point;
+					VRGunsReloadShoot.transform.position=ControllerHit.point;
 					VRGunsReloadShoot.transform.rotation=this.transform.rotation;
-					VRGunsReloadShoot.transform.localScale=1.3f*VRGunsReloadShoot.transform.localScale*Mathf.Pow(Vector3.Distance(this.transform.position,hit3.point),1.0f);
+					VRGunsReloadShoot.transform.localScale=1.3f*VRGunsReloadShoot.transform.localScale*Mathf.Pow(Vector3.Distance(this.transform.position,ControllerHit.point),1.0f);
 				} else if (VRGunsReloadLookDown.gameObject.activeInHierarchy){ //circle making object
-					VRGunsReloadLookDown.transform.position=hit3.point;
+					VRGunsReloadLookDown.transform.position=ControllerHit.point;
 					VRGunsReloadLookDown.transform.rotation=this.transform.rotation;
-					VRGunsReloadLookDown.transform.localScale=1.3f*VRGunsReloadLookDown.transform.localScale*Mathf.Pow(Vector3.Distance(this.transform.position,hit3.point),1.0f);
+					VRGunsReloadLookDown.transform.localScale=1.3f*VRGunsReloadLookDown.transform.localScale*Mathf.Pow(Vector3.Distance(this.transform.position,ControllerHit.point),1.0f);
 				}
 			}
 	  }

@@ -13,7 +13,6 @@ public partial class Menus : MonoBehaviour
 {
     public virtual void CheckButtons()
     {
-        var Start = true;
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             if (HeyzapAds.OnBackPressed())
@@ -76,7 +75,7 @@ public partial class Menus : MonoBehaviour
         if (NewUI != null)
         {
             var TouchCount2 = 0;
-            TouchObject[] Temp = new TouchObject[Touches.Length];
+            TouchObject[] ActiveButtons = new TouchObject[Touches.Length];
 
             if (Touches != null && Touches.Length > 0)
             {
@@ -110,7 +109,7 @@ public partial class Menus : MonoBehaviour
                     TouchID = t.fingerId;
 
 
-                Temp[TouchCount2] = new TouchObject(TouchID, EventSystem.current.IsPointerOverGameObject(TouchID));
+                ActiveButtons[TouchCount2] = new TouchObject(TouchID, EventSystem.current.IsPointerOverGameObject(TouchID));
                 
                 TouchCount2++;
 
@@ -132,7 +131,7 @@ public partial class Menus : MonoBehaviour
 
             }
 
-            ActiveButtonsLastFrame = Temp;
+            ActiveButtonsLastFrame = ActiveButtons;
 
         }
         else
@@ -142,7 +141,7 @@ public partial class Menus : MonoBehaviour
             for (var i2 = 0; i2 < Touches.Length; i2++)
                 if (Touches[i2].phase == TouchPhase.Began)
                 {
-                    if ((Keyboard != null && Keyboard.active == Start))
+                    if ((Keyboard != null && Keyboard.active == true))
                         Keyboard.active = false;
                     if (KeyboardRestrictTouch)
                     {
@@ -152,7 +151,7 @@ public partial class Menus : MonoBehaviour
                     break;
                 }
 
-            if (IsFadingOut == Start)
+            if (IsFadingOut == true)
                 Touches = new CustomTouch[0];
 
             //Set up the touch states
@@ -181,7 +180,7 @@ public partial class Menus : MonoBehaviour
 
                         int ScrollSlot;
                         for (ScrollSlot = 0; ScrollSlot < Scrolls.Length; ScrollSlot++)
-                            if (Scrolls[ScrollSlot].activeInHierarchy == Start && CheckButtonTouch(Scrolls[ScrollSlot].GetComponent<GUITexture>(), ScrollSlot,  theTouch) == Start)
+                            if (Scrolls[ScrollSlot].activeInHierarchy == true && CheckButtonTouch(Scrolls[ScrollSlot].GetComponent<GUITexture>(), ScrollSlot,  theTouch) == true)
                             {
                                 TempGameObjects[TotalCount] = Scrolls[ScrollSlot];
                                 TotalCount = (TotalCount  +  1);
@@ -192,7 +191,7 @@ public partial class Menus : MonoBehaviour
 
 
                         for (int i2 = 0; i2 < Buttons.Length; i2++)
-                            if (Buttons[i2].activeInHierarchy == Start && CheckButtonTouch(Buttons[i2].GetComponent<GUITexture>(), i2,  theTouch) == Start)
+                            if (Buttons[i2].activeInHierarchy == true && CheckButtonTouch(Buttons[i2].GetComponent<GUITexture>(), i2,  theTouch) == true)
                             {
                                 TempGameObjects[TotalCount] = Buttons[i2];
                                 TotalCount = (TotalCount  +  1);
@@ -210,7 +209,7 @@ public partial class Menus : MonoBehaviour
                                     if (!(TempGameObjects[i2].transform.position.z <= FrontMostObject.transform.position.z))
                                         FrontMostObject = TempGameObjects[i2];
 
-                            if (IsScroll == Start && FrontMostObject == Scrolls[ScrollSlot])
+                            if (IsScroll == true && FrontMostObject == Scrolls[ScrollSlot])
                             {
                                 TouchOnMenuButton = theTouch.fingerId;
                                 RemoveTouch(theTouch);
@@ -236,7 +235,7 @@ public partial class Menus : MonoBehaviour
                                     col3.a = (HighlightedButton.GetComponent<GUITexture>().color.a + 0.15f);
                                     HighlightedButton.GetComponent<GUITexture>().color = col3;
                                 }
-                                HighlightedButton.GetComponent<GUITexture>().enabled = Start;
+                                HighlightedButton.GetComponent<GUITexture>().enabled = true;
 
                                 //Send a message
 
@@ -246,10 +245,8 @@ public partial class Menus : MonoBehaviour
                                 Transform FoundText = null;
                                 if ((FrontMostObject.transform.childCount != 0))
                                 {
-                                    var UnityServicesFix = FrontMostObject.transform.GetEnumerator();
-                                    while (UnityServicesFix != null && UnityServicesFix.MoveNext())
+                                    foreach (Transform newText in FrontMostObject.transform)
                                     {
-                                        Transform newText = (Transform)UnityServicesFix.Current;
                                         FoundText = newText;
                                         break;
                                     }
@@ -281,33 +278,33 @@ public partial class Menus : MonoBehaviour
                         {
 
                             //Move it the correct way
-                            if (CurrentScrollHorizontal == Start)
+                            if (CurrentScrollHorizontal == true)
                             {
-                                var col2 = ActiveScroll.transform.localPosition;
-                                col2.x = (ActiveScroll.transform.localPosition.x  +  (theTouch.delta.x / Screen.width));
-                                ActiveScroll.transform.localPosition = col2;
+                                var Position = ActiveScroll.transform.localPosition;
+                                Position.x = (ActiveScroll.transform.localPosition.x  +  (theTouch.delta.x / Screen.width));
+                                ActiveScroll.transform.localPosition = Position;
 
                                 //Add inertia
                                 Inertia = (Inertia  +  ((theTouch.delta.x / Settings.DPI) * 3));
 
                                 //Clamp the pos.
-                                var col3 = ActiveScroll.transform.localPosition;
-                                col3.x = Mathf.Clamp(ActiveScroll.transform.localPosition.x, (ActiveScrollLimit * 960 / Screen.width) * Settings.Scale / 2, 0);
-                                ActiveScroll.transform.localPosition = col3;
+                                var Clamped = ActiveScroll.transform.localPosition;
+                                Clamped.x = Mathf.Clamp(ActiveScroll.transform.localPosition.x, (ActiveScrollLimit * 960 / Screen.width) * Settings.Scale / 2, 0);
+                                ActiveScroll.transform.localPosition = Clamped;
                             }
                             else
                             {
-                                var col = ActiveScroll.transform.localPosition;
-                                col.y = (ActiveScroll.transform.localPosition.y  +  (theTouch.delta.y / Screen.height));
-                                ActiveScroll.transform.localPosition = col;
+                                var Position = ActiveScroll.transform.localPosition;
+                                Position.y = (ActiveScroll.transform.localPosition.y  +  (theTouch.delta.y / Screen.height));
+                                ActiveScroll.transform.localPosition = Position;
 
                                 //Add inertia
                                 Inertia = (Inertia  +  ((theTouch.delta.y / Settings.DPI) * 3));
 
                                 //Clamp the pos.
-                                var col3 = ActiveScroll.transform.localPosition;
-                                col3.y = Mathf.Clamp(ActiveScroll.transform.localPosition.y, 0, (ActiveScrollLimit * 640 / Screen.height) * Settings.Scale / 2);
-                                ActiveScroll.transform.localPosition = col3;
+                                var Clamped = ActiveScroll.transform.localPosition;
+                                Clamped.y = Mathf.Clamp(ActiveScroll.transform.localPosition.y, 0, (ActiveScrollLimit * 640 / Screen.height) * Settings.Scale / 2);
+                                ActiveScroll.transform.localPosition = Clamped;
                             }
                         }
 
@@ -327,13 +324,13 @@ public partial class Menus : MonoBehaviour
                         {
                             for (var i2 = 0; i2 < Buttons.Length; i2++)
                             {
-                                if (Buttons[i2].activeInHierarchy == Start && CheckButtonTouch(Buttons[i2].GetComponent<GUITexture>(), i2,  theTouch) == Start && HighlightedButton == Buttons[i2])
+                                if (Buttons[i2].activeInHierarchy == true && CheckButtonTouch(Buttons[i2].GetComponent<GUITexture>(), i2,  theTouch) == true && HighlightedButton == Buttons[i2])
                                 {
                                     StartCoroutine(ButtonPress(HighlightedButton));
                                     break;
                                 }
                                 else
-                                    if (Buttons[i2].activeInHierarchy == Start && CheckButtonTouch(Buttons[i2].GetComponent<GUITexture>(), i2,  theTouch) == Start)
+                                    if (Buttons[i2].activeInHierarchy == true && CheckButtonTouch(Buttons[i2].GetComponent<GUITexture>(), i2,  theTouch) == true)
                                         SendMessage("ButtonWasUntouched",Buttons[i2].name,SendMessageOptions.DontRequireReceiver);
                             }
 
@@ -384,7 +381,7 @@ public partial class Menus : MonoBehaviour
                         if ((Buttons[i2].name == "EXIT"))
                         {
                             HighlightButton((Buttons[i2]));
-                            Found = Start;
+                            Found = true;
                         }
                         else
                             if ((Buttons[i2].GetComponent<GUITexture>().texture.name == ("Back" + Settings.Suffix)))
@@ -394,7 +391,7 @@ public partial class Menus : MonoBehaviour
                                 if ((ControllerHighestButton() == Buttons[i2]))
                                 {
                                     HighlightButton((Buttons[i2]));
-                                    Found = Start;
+                                    Found = true;
                                     break;
                                 }
 
@@ -422,9 +419,8 @@ public partial class Menus : MonoBehaviour
     }
 
     //Wait a frame so other scripts can read the button before we delete it.
-    public virtual IEnumerator ButtonPress(GameObject TheButt)
+    public virtual IEnumerator ButtonPress(GameObject TheButton)
     {
-        var TheButton = TheButt;
         if ((TheButton.activeInHierarchy == false))
         yield break;
 
@@ -509,26 +505,26 @@ public partial class Menus : MonoBehaviour
 
             if (CurrentScrollHorizontal == true)
             {
-                var col = Scroll.transform.localPosition;
-                col.x = (Scroll.transform.localPosition.x  +  ((Inertia * Time.deltaTime) * 1));
-                Scroll.transform.localPosition = col;
+                var Position = Scroll.transform.localPosition;
+                Position.x = (Scroll.transform.localPosition.x  +  ((Inertia * Time.deltaTime) * 1));
+                Scroll.transform.localPosition = Position;
 
                 //Clamp the pos.
-                var col2 = Scroll.transform.localPosition;
-                col2.x = Mathf.Clamp(Scroll.transform.localPosition.x, (ActiveScrollLimit * 960 / Screen.width) * Settings.Scale / 2, 0);
-                Scroll.transform.localPosition = col2;
+                var Clamped = Scroll.transform.localPosition;
+                Clamped.x = Mathf.Clamp(Scroll.transform.localPosition.x, (ActiveScrollLimit * 960 / Screen.width) * Settings.Scale / 2, 0);
+                Scroll.transform.localPosition = Clamped;
 
             }
             else
             {
-                var col = Scroll.transform.localPosition;
-                col.y = (Scroll.transform.localPosition.y  +  ((Inertia * Time.deltaTime) * 1));
-                Scroll.transform.localPosition = col;
+                var Position = Scroll.transform.localPosition;
+                Position.y = (Scroll.transform.localPosition.y  +  ((Inertia * Time.deltaTime) * 1));
+                Scroll.transform.localPosition = Position;
 
                 //Clamp the pos.
-                var col2 = Scroll.transform.localPosition;
-                col2.y = Mathf.Clamp(Scroll.transform.localPosition.y, 0, (ActiveScrollLimit * 640 / Screen.height) * Settings.Scale / 2);
-                Scroll.transform.localPosition = col2;
+                var Clamped = Scroll.transform.localPosition;
+                Clamped.y = Mathf.Clamp(Scroll.transform.localPosition.y, 0, (ActiveScrollLimit * 640 / Screen.height) * Settings.Scale / 2);
+                Scroll.transform.localPosition = Clamped;
 
             }
 
